@@ -1,0 +1,11 @@
+using System.Xml;
+
+namespace PELRADOR.Common.DAL.Xml
+{
+  /// <summary>
+  /// Has no members.
+  /// </summary>
+  public  class XMLExcelMatchConfig
+    {
+    }
+}
