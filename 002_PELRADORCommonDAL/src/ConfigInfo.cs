@@ -556,7 +556,7 @@ namespace PELRADOR.Common.DAL
                     _currentSoftware = SoftwareType.ELEC;
                     break;
                 case "ED":
-                    _currentSoftware = SoftwareType.ED;
+                    _currentSoftware = SoftwareType.PELRADOR;
                     break;
                 case "DC":
                     _currentSoftware = SoftwareType.DC;

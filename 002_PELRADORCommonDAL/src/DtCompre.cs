@@ -31,7 +31,7 @@ namespace PELRADOR.Common.DAL {
             DataView dv1 = dt1.DefaultView;
             DataView dv2 = dt2.DefaultView;
             #region 修改or删除
-            using (FrmWaitingConfirmEnt frm = new FrmWaitingConfirmEnt()) {
+            using (FrmWaitingConfirm frm = new FrmWaitingConfirm()) {
                 frm.Count = dv1.Count;
                 frm.Fun = "检查";
                 frm.FileName = "最新数据与数据库数据比较,最新数据修改和删除的属性";
@@ -62,7 +62,7 @@ namespace PELRADOR.Common.DAL {
             // The filter must be cleared, or only the rows matched last would be scanned for
             // additions.
             dv2.RowFilter = "";   // 这里必须清空
-            using (FrmWaitingConfirmEnt frm = new FrmWaitingConfirmEnt()) {
+            using (FrmWaitingConfirm frm = new FrmWaitingConfirm()) {
                 frm.Count = dv2.Count;
                 frm.Fun = "检查";
                 frm.FileName = "最新数据与数据库数据比较,最新数据新增的属性";

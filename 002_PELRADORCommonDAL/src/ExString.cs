@@ -63,7 +63,7 @@ namespace PELRADOR.Common.DAL
         /// </summary>
         /// <param name="inputString"></param>
         /// <returns></returns>
-        public static string DvRowFilter(string inputString)
+        public static string DvRowFilter(this string inputString)
         {
             StringBuilder retVal = new StringBuilder();
             if (!string.IsNullOrEmpty(inputString))
@@ -109,7 +109,7 @@ namespace PELRADOR.Common.DAL
         /// </summary>
         /// <param name="strNum">字符串</param>
         /// <returns></returns>
-        public static bool IsFloat(string strNum)
+        public static bool IsFloat(this string strNum)
         {
             Regex reg = new Regex(@"^(-?\d+)(\.\d+)?$");
             return reg.IsMatch(strNum);
