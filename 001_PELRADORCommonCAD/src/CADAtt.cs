@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using Autodesk.AutoCAD.DatabaseServices;
-using ED;
 using Entity = Autodesk.AutoCAD.DatabaseServices.Entity;
 
 namespace PELRADOR.Common.CAD

@@ -353,7 +353,7 @@ namespace PELRADOR.Common.CAD
             {
             // Re-reads the active document and its editor, so both always belong to the current
             // MDI drawing.
-            doc = Application.DocumentManager.MdiActiveDocument;
+            doc = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
             ed = doc.Editor;
             }
 

@@ -25,9 +25,7 @@ namespace PELRADOR.Common.CAD
         {
             bool bResult = true;
 
-            // The path must contain a backslash; with none, LastIndexOf returns -1 and Substring
-            // throws.
-            string strFileDir = filePath.Substring(0, filePath.LastIndexOf("\\"));
+            string strFileDir = Path.GetDirectoryName(filePath);
             if (!Directory.Exists(strFileDir))
             {
                 Directory.CreateDirectory(strFileDir);

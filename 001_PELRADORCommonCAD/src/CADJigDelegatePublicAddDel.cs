@@ -80,34 +80,6 @@ namespace PELRADOR.Common.CAD
             }
         }
 
-        /// <summary>
-        /// 通用CAD JIG函数，用于所有类型CAD Entity的动态绘制
-        /// </summary>
-        /// <param name="ed">当前CAD 编辑工具Editor</param>
-        /// <param name="tr">当前的事务处理对象Tr</param>
-        /// <param name="promp">用于绘制指引提示信息</param>
-        /// <param name="op">图元绘制的委托，包含了当前的Tr,Draw,BasePoint,Point</param>
-        /// <param name="ptBase">绘制的基点</param>
-        /// <param name="ptTo">绘制的终点</param>
-        public static bool Jig(Editor ed, Transaction tr, string promp, DelegateJigPublic op, Point3d ptBase, ref Point3d ptTo)
-        {
-            JigDelegatePublic jig = new JigDelegatePublic();
-            jig.tr = tr;
-            jig.promp = promp;
-            jig.op = op;
-            jig.ptBase = ptBase;
-            jig.ptTo = ptTo;
-            jig.ptBase_old = ptBase;
-            PromptResult dr = ed.Drag(jig);
-            if (dr.Status != PromptStatus.OK)
-                return false;
-            else
-            {
-                ptTo = jig.ptTo;
-                return true;
-            }
-        }
-
     }
 
 }

@@ -352,18 +352,17 @@ namespace PELRADOR.Common.CAD
                 // first. From (0,0) to (10,5) the corner is (10,0).
                 ptMid = new Point2d(ptE2d.X, ptS2dTemp.Y);
             }
-            else if (dwgPlType.Equals("S"))
+            else if (dwgPlType.Equals("S") || dwgPlType.Equals("R"))
             {
-                // S: the corner takes the start X and the end Y, so the line runs vertically
-                // first. From (0,0) to (10,5) the corner is (0,5).
+                // S, and R (the meter driver's line with corners): the corner takes the start X
+                // and the end Y, so the line runs vertically first. From (0,0) to (10,5) the
+                // corner is (0,5).
                 ptMid = new Point2d(ptS2dTemp.X, ptE2d.Y);
             }
             else if (dwgPlType.Equals("X"))
             {
                 return false;
             }
-            // An unknown mode, R included, gives true with ptMid at (0,0), so that point is added
-            // as the corner.
             return true;
         }
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.EditorInput;
@@ -71,15 +72,16 @@ namespace PELRADOR.Common.CAD
                 // 以写方式打开模型空间的BlockTableRecord对象
                 BlockTableRecord btr = tr.GetObject(bt[BlockTableRecord.ModelSpace], OpenMode.ForWrite)
                                     as BlockTableRecord;
-                // The second transaction is never committed, so fragments created from
-                // GetSplitCurves are not added to the database and their ObjectIds stay null.
-                foreach (ObjectId entId in btr)
+                // The ids are listed first, so fragments added to model space below are not
+                // visited again.
+                foreach (ObjectId entId in btr.Cast<ObjectId>().ToList())
                 {
                     Entity ent = tr.GetObject(entId, OpenMode.ForRead) as Entity;
                     // Every entity is tested, including the outline just added; an entity with
                     // empty or unavailable extents throws from GeometricExtents.
                     BindLstEnt(lstEntId, tr, lstPt, ent, curBound);
                 }
+                tr.Commit();
             }
             return lstEntId;
         }
@@ -125,14 +127,16 @@ namespace PELRADOR.Common.CAD
             //获得了 与边界相交了的  图元碎片 的集合
             List<Curve> lstCurSplit = new List<Curve>();//被边界截断的碎片
 
-            // The return value is ignored; an empty list simply adds nothing.
-            ToTrim(lstCurSplit, tr, ent, curBound, DIST);
+            // The return value is ignored; an empty list simply adds nothing. Only curves are split.
+            if (ent is Curve)
+                ToTrim(lstCurSplit, tr, curBound, (Curve)ent, DIST);
 
+            BlockTableRecord btr = tr.GetObject(ent.OwnerId, OpenMode.ForWrite) as BlockTableRecord;
             for (int i = 0; i < lstCurSplit.Count; i++)
             {
-                // These ObjectIds come from in-memory split curves that were never appended to a
-                // database.
-                lstEntId.Add(lstCurSplit[i].ObjectId);
+                // The pieces join the entity's space, so their ObjectIds are real.
+                lstEntId.Add(btr.AppendEntity(lstCurSplit[i]));
+                tr.AddNewlyCreatedDBObject(lstCurSplit[i], true);
             }
         }
 
@@ -195,7 +199,7 @@ namespace PELRADOR.Common.CAD
         #region 边界切割子图元方法
 
         /// <summary>
-        /// Splits cur (the outline) at its intersections with ent and keeps the pieces whose ends
+        /// Splits cur at its intersections with ent (the outline) and keeps the pieces whose ends
         /// both lie inside ent's padded rectangle.
         /// </summary>
         private static bool ToTrim(List<Curve> lstCurSplit

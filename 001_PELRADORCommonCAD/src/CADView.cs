@@ -1,5 +1,3 @@
-using ED;
-
 using System.Collections.Generic;
 
 using Autodesk.AutoCAD.Runtime;
@@ -77,7 +75,7 @@ namespace PELRADOR.Common.CAD
         static List<Entity> lstEntCopy = new List<Entity>();
         public static void ZoomEnt(bool isQuickly, List<Entity> lstEnt, double dist)
         {
-            Document doc = Application.DocumentManager.MdiActiveDocument;
+            Document doc = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
             Editor ed = doc.Editor;
 
             double curX = double.MaxValue;
@@ -142,7 +140,7 @@ namespace PELRADOR.Common.CAD
         {
             try
             {
-                Document doc = Application.DocumentManager.MdiActiveDocument;
+                Document doc = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
                 Editor ed = doc.Editor;
                 List<Autodesk.AutoCAD.DatabaseServices.ObjectId> lst = new List<Autodesk.AutoCAD.DatabaseServices.ObjectId>();
                 for (int i = 0; i < lstEnt.Count; i++)

@@ -817,12 +817,13 @@ namespace PELRADOR.Common.CAD
                 bool isRemoveAppName = false;
                 for (int iTvArr = 0; iTvArr < tv.Length; iTvArr++)
                 {
+                    if (tv[iTvArr].TypeCode != (int)DxfCode.ExtendedDataRegAppName)
+                        continue;
                     try
                     {
-                        // Each entry's value is used as an application name whatever its type
-                        // code, so non-name entries such as the 1000 string are also written as
-                        // 1001 names. A write that fails here is swallowed by the catch and only
-                        // changes the returned flag.
+                        // Only the 1001 entries are application names; each is written back
+                        // alone, which removes that application's data. A write that fails here is
+                        // swallowed by the catch and only changes the returned flag.
                         TypedValue[] newTvlist = new TypedValue[]{new TypedValue((int)DxfCode.ExtendedDataRegAppName,
                                     tv[iTvArr].Value.ToString())
                                     };

@@ -4,7 +4,8 @@ using System.Data;
 using System.Data.OleDb;
 using System.Reflection;
 using System.Windows.Forms;
-using Excel;
+using Microsoft.Office.Interop.Excel;
+using Excel = Microsoft.Office.Interop.Excel;
 using System.Text;
 using System.Runtime.InteropServices;
 
@@ -65,10 +66,10 @@ namespace PELRADOR.Common.REP
                         }
                         dt.Rows.Add(dr);
                     }
-                    Marshal.ReleaseComObject(myws);
+                    if (Marshal.IsComObject(myws)) Marshal.ReleaseComObject(myws);
                 }
 
-                Marshal.ReleaseComObject(wb);
+                if (Marshal.IsComObject(wb)) Marshal.ReleaseComObject(wb);
                 wb = null;
                 excelApp.Quit();
                
@@ -76,7 +77,7 @@ namespace PELRADOR.Common.REP
             }
             catch (Exception ex)
             {
-                MessageBox.Show("读取Excel出错", ex.Message);
+                MessageBox.Show(ex.Message, "读取Excel出错");
                 return null;
             }
             finally
@@ -151,11 +152,11 @@ namespace PELRADOR.Common.REP
                             }
                             dt.Rows.Add(dr);
                         }
-                        Marshal.ReleaseComObject(ws);
+                        if (Marshal.IsComObject(ws)) Marshal.ReleaseComObject(ws);
                         break;
                     }
                 }
-                Marshal.ReleaseComObject(wb);
+                if (Marshal.IsComObject(wb)) Marshal.ReleaseComObject(wb);
                 wb = null;
                 excelApp.Quit();
             
@@ -163,7 +164,7 @@ namespace PELRADOR.Common.REP
             }
             catch (Exception ex)
             {
-                MessageBox.Show("读取Excel出错", ex.Message);
+                MessageBox.Show(ex.Message, "读取Excel出错");
                 return null;
             }
             finally
@@ -212,8 +213,8 @@ namespace PELRADOR.Common.REP
                         }
                         dt.Rows.Add(dr);
                     }
-                    Marshal.ReleaseComObject(ws);
-                    Marshal.ReleaseComObject(wb);
+                    if (Marshal.IsComObject(ws)) Marshal.ReleaseComObject(ws);
+                    if (Marshal.IsComObject(wb)) Marshal.ReleaseComObject(wb);
                     wb = null;
                     excelApp.Quit();
                
@@ -223,7 +224,7 @@ namespace PELRADOR.Common.REP
             }
             catch (Exception ex)
             {
-                MessageBox.Show("读取Excel出错", ex.Message);
+                MessageBox.Show(ex.Message, "读取Excel出错");
                 return null;
             }
             finally
@@ -239,6 +240,7 @@ namespace PELRADOR.Common.REP
         public void KillExcel(Excel.Application excelApp)
         {
             //关闭Excel.  
+            if (excelApp.Hwnd == 0) return;
             IntPtr ip = new IntPtr(excelApp.Hwnd);
             int ipid = 0;
             // The out value receives the process id; the int return value, the thread id, is not

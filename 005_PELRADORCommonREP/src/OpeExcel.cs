@@ -222,7 +222,7 @@ namespace PELRADOR.Common.REP
                         valuelRange = mExcel.WSheet.get_Range(mExcel.WSheet.Cells[i + 2, 1], mExcel.WSheet.Cells[i + 2, dgv.Columns.Count]);
                         // Only rows with an explicitly set back colour are painted; an empty Color
                         // means the grid default is used.
-                        valuelRange.Interior.Color = color.ToArgb();
+                        valuelRange.Interior.Color = ColorTranslator.ToOle(color);
                     }
                     
                 }
@@ -258,6 +258,7 @@ namespace PELRADOR.Common.REP
         {
             // The app's window handle leads to its process id. This ends exactly the instance
             // started here and leaves other Excel windows alone.
+            if (excelApp.Hwnd == 0) return;
             IntPtr hwnd = new IntPtr(excelApp.Hwnd);
             int processId = 0;
 
@@ -467,10 +468,7 @@ namespace PELRADOR.Common.REP
             {
                 if (IsDgColumnsHarderContains(dg, mExcel.DtData.Columns[i].ColumnName))
                 {
-                    // The new name is taken from the grid column at the same index as the file
-                    // column, not from the column whose header matched. The result is only correct
-                    // when file and grid columns are in the same order.
-                    mExcel.DtData.Columns[i].ColumnName = dg.Columns[i].Name;
+                    mExcel.DtData.Columns[i].ColumnName = dg.Columns.Cast<DataGridViewColumn>().First(c => c.HeaderText.Equals(mExcel.DtData.Columns[i].ColumnName)).Name;
                 }
             }
         }
@@ -548,8 +546,8 @@ namespace PELRADOR.Common.REP
                         }
                         dt.Rows.Add(dr);
                     }
-                    Marshal.ReleaseComObject(sheet);
-                    Marshal.ReleaseComObject(book);
+                    if (Marshal.IsComObject(sheet)) Marshal.ReleaseComObject(sheet);
+                    if (Marshal.IsComObject(book)) Marshal.ReleaseComObject(book);
                     book = null;
                     excelApp.Quit();
                     mExcel.DtData = dt;
@@ -561,7 +559,7 @@ namespace PELRADOR.Common.REP
             }
             catch (Exception e)
             {
-                MessageBox.Show("读取Excel出错", e.Message);
+                MessageBox.Show(e.Message, "读取Excel出错");
                 return null;
             }
             finally{

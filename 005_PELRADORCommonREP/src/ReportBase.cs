@@ -86,13 +86,13 @@ namespace PELRADOR.Common.REP
                     // Close is called before Quit, and each COM reference is released after its
                     // object is closed.
                     MyWorkBook.Close(Type.Missing, Type.Missing, Type.Missing);
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(MyWorkBook);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(MyWorkBook)) System.Runtime.InteropServices.Marshal.ReleaseComObject(MyWorkBook);
                     MyWorkBook = null;
                 }
                 if (excelApp != null)
                 {
                     excelApp.Quit();
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(excelApp);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(excelApp)) System.Runtime.InteropServices.Marshal.ReleaseComObject(excelApp);
                     excelApp = null;
                 }
             }

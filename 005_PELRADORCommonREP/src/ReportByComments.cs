@@ -28,9 +28,7 @@ namespace PELRADOR.Common.REP
             // Every cell is set to Text format, so written values such as row numbers stay text
             // and are not converted.
             worksheet.Cells.NumberFormat = "@";
-            // This checks only for more than one parameter, but paras[2] is also read. Exactly two
-            // parameters lead to a null worker and a failure in ToWriteExcel.
-            if (paras != null && paras.Length > 1)
+            if (paras != null && paras.Length > 2)
             {
                 DataGridView dgv=paras[0] as DataGridView;
                 BackgroundWorker backgroundWorker=paras[2] as BackgroundWorker;

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Excel;
-using PELRADOR.Common.BLL;
+using Microsoft.Office.Interop.Excel;
+using Excel = Microsoft.Office.Interop.Excel;
 using PELRADOR.Common.DAL;
 using System.Windows.Forms;
 using System.ComponentModel;
@@ -19,9 +19,7 @@ namespace PELRADOR.Common.REP
         {
             Excel.Worksheet myWorkSheet = myWorkBook.Worksheets[1] as Excel.Worksheet;
             myWorkSheet.Cells.NumberFormat = "@";
-            // paras[2] is read below, so a two-element array passes this check and then fails on
-            // the index.
-            if (paras == null || paras.Length <= 1) return false;
+            if (paras == null || paras.Length <= 2) return false;
             DataGridView dgv = paras[0] as DataGridView;
             BackgroundWorker bw = paras[2] as BackgroundWorker;
             Dictionary<string, string> dic = paras[1] as Dictionary<string, string>;

@@ -5,6 +5,7 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Diagnostics;
+using Excel = Microsoft.Office.Interop.Excel;
 
 #region References
 using PELRADOR.Common.DAL;
@@ -272,7 +273,7 @@ namespace PELRADOR.Common.REP
                     if (!rowBackColor.IsEmpty)
                     {
                         Excel.Range rowRange = wSheet.get_Range(wSheet.Cells[i + 2, 1], wSheet.Cells[i + 2, lstHeaderText.Count]);
-                        rowRange.Interior.Color = rowBackColor.ToArgb();
+                        rowRange.Interior.Color = ColorTranslator.ToOle(rowBackColor);
                     }
                 }
 
@@ -333,11 +334,14 @@ namespace PELRADOR.Common.REP
                 ShowMgr.SInfor("导出数据完成。");
 
                 //以下代码用以关闭评EXCEL进程，但会杀死该进程打开的所有文件，影响其他EXCEL文件进程
-                IntPtr t = new IntPtr(appExcel.Hwnd);
-                int k = 0;
-                GetWindowThreadProcessId(t, out k);
-                System.Diagnostics.Process p = System.Diagnostics.Process.GetProcessById(k);
-                p.Kill();
+                if (appExcel.Hwnd != 0)
+                {
+                    IntPtr t = new IntPtr(appExcel.Hwnd);
+                    int k = 0;
+                    GetWindowThreadProcessId(t, out k);
+                    System.Diagnostics.Process p = System.Diagnostics.Process.GetProcessById(k);
+                    p.Kill();
+                }
             }
             catch (Exception ex)
             {
@@ -429,19 +433,19 @@ namespace PELRADOR.Common.REP
                         foreach (int index in dicColIndex.Keys)
                         {
                             //只读的列不允许重新赋值
-                            if (lstReadonlyCol.Contains(dgv.Columns[dicColIndex[index]].Name)) 
+                            if (lstReadonlyCol.Contains(dgv.Columns[dicColIndex[index]].Name.ToUpper())) 
                                 continue;
                             //原来行的值有所不同
-                            if (Convert.ToString(gridRow[dicColIndex[index]]) != Convert.ToString(curExcelRow[index - 1]))
+                            if (Convert.ToString(gridRow[dgv.Columns[dicColIndex[index]].DataPropertyName]) != Convert.ToString(curExcelRow[index - 1]))
                             {
                                 //空字符串，则赋值为空
                                 if (Convert.ToString(curExcelRow[index - 1]) == "")
                                 {
-                                    gridRow[dicColIndex[index]] = DBNull.Value;
+                                    gridRow[dgv.Columns[dicColIndex[index]].DataPropertyName] = DBNull.Value;
                                 }
                                 else
                                 {
-                                    gridRow[dicColIndex[index]] = curExcelRow[index - 1];
+                                    gridRow[dgv.Columns[dicColIndex[index]].DataPropertyName] = curExcelRow[index - 1];
                                 }                                
                             }
                         }
@@ -454,7 +458,7 @@ namespace PELRADOR.Common.REP
                         foreach (int index in dicColIndex.Keys)
                         {
                             //只读的列不允许重新赋值
-                            if (lstReadonlyCol.Contains(dgv.Columns[dicColIndex[index]].Name)) 
+                            if (lstReadonlyCol.Contains(dgv.Columns[dicColIndex[index]].Name.ToUpper())) 
                                 continue;
                             //比如字符串与bool类型之间转换，是一样的结果，但字符串不相等。
                             //解决Excel带过来的 “真”、“假”
@@ -463,20 +467,20 @@ namespace PELRADOR.Common.REP
                             // these are mapped back to bool values.
                             if (value == "真")
                             {
-                                newGridRow[dicColIndex[index]] = true;
+                                newGridRow[dgv.Columns[dicColIndex[index]].DataPropertyName] = true;
                             }
                             else if (value == "假")
                             {
-                                newGridRow[dicColIndex[index]] = false;
+                                newGridRow[dgv.Columns[dicColIndex[index]].DataPropertyName] = false;
                             }
                             //空字符串，则赋值为空
                             else if (value == "")
                             {
-                                newGridRow[dicColIndex[index]] = DBNull.Value;
+                                newGridRow[dgv.Columns[dicColIndex[index]].DataPropertyName] = DBNull.Value;
                             }
                             else
                             {
-                                newGridRow[dicColIndex[index]] = curExcelRow[index - 1];
+                                newGridRow[dgv.Columns[dicColIndex[index]].DataPropertyName] = curExcelRow[index - 1];
                             }
                         }
                         dtGrid.Rows.Add(newGridRow);

@@ -19,8 +19,7 @@ namespace PELRADOR.Tools.CAD
         private Database _db = null;
         private Editor _ed = null;
         /// <summary>
-        /// Default colour index used until the constructor reads the configured value; the
-        /// conversion code below passes the literal 2 rather than this field.
+        /// Default colour index used until the constructor reads the configured value.
         /// </summary>
         private short _iClolor = 2;
         #endregion
@@ -159,11 +158,11 @@ namespace PELRADOR.Tools.CAD
                         // 转换块中所有文字时，恢复块的颜色
                         if (isAllBlockAtt)
                         {
-                            if (!CADXData.TryGetXData(blockRef, "FrameData", ref frameDataValue))
+                            if (!CADXData.TryGetXData(blockRef, "FrameData", out frameDataValue))
                             {
                                 // 对非FrameData块，恢复颜色操作
                                 CADXData.RemoveAllAppName(blockRef);
-                                CADEntEdit.ChangeEntColor(_db, tr, blockRef, 2);
+                                CADEntEdit.ChangeEntColor(_db, tr, blockRef, _iClolor);
                             }
                         }
 
@@ -180,9 +179,9 @@ namespace PELRADOR.Tools.CAD
                                 // skipped attributes are never opened for write.
                                 refAtt.UpgradeOpen();
                                 TranAtts(tr, bt, btr, refAtt);
-                                // Sets colour 2 after the copy is made, so the new text keeps the
-                                // attribute's original colour.
-                                CADEntEdit.ChangeEntColor(_db, tr, refAtt, 2);
+                                // Sets the configured colour after the copy is made, so the new text
+                                // keeps the attribute's original colour.
+                                CADEntEdit.ChangeEntColor(_db, tr, refAtt, _iClolor);
                             }
                         }//End.块中属性提取
                     }

@@ -100,7 +100,7 @@ namespace PELRADOR.Tools.CAD
                 string frameDataValue = string.Empty;
                 // Blocks carrying FrameData xdata are skipped entirely, both their attributes and
                 // their definition contents.
-                if (!CADXData.TryGetXData(blockRef, "FrameData", ref frameDataValue))
+                if (!CADXData.TryGetXData(blockRef, "FrameData", out frameDataValue))
                 {
                     Dictionary<string, AttributeReference> dicAtts = CADAtt.GetAttDic(tr, blockRef);
                     // 更改属性的文字样式
@@ -156,9 +156,6 @@ namespace PELRADOR.Tools.CAD
                     if (isEditHeightWidthFactor)
                     {
                         mText.TextHeight = fontStyle.TextSize;
-                        // Here the style's width factor is assigned to the MText frame width, not
-                        // to a character width factor.
-                        mText.Width = fontStyle.XScale;
                     }
                 }
             }

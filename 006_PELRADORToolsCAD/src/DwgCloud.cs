@@ -358,9 +358,10 @@ namespace PELRADOR.Tools.CAD {
                             m++;
                             continue;
                         }
-                        // Only the leader is erased on cancel. The note text added earlier in this
-                        // transaction is left in place.
+                        // The leader and the note text added earlier in this transaction are
+                        // erased on cancel.
                         plLine.Erase();
+                        mtextInfo.Erase();
                         break;
                     }
                     #endregion

@@ -96,7 +96,7 @@ namespace PELRADOR.Tools.CAD {
             dtData.Columns.Add("IsHide", typeof(bool));
             dtData.Columns.Add("ObjectId", typeof(string));
 
-            using (Common.CAD.UI.frmWaitingForEnt frmWaitEnt = new PELRADOR.Common.CAD.UI.frmWaitingForEnt()) {
+            using (Common.CAD.UI.frmWaiting frmWaitEnt = new PELRADOR.Common.CAD.UI.frmWaiting()) {
 
                 frmWaitEnt.Count = entIds.Length;
                 frmWaitEnt.Fun = "提取属性";

@@ -132,7 +132,7 @@ namespace PELRADOR.Tools.CAD
                     RegAppTable rat = null;
                     CADEntAdd.GetBtBtr(doc.Database, tr, out bt, out btr, out rat, OpenMode.ForWrite);
 
-                    using (frmWaitingForEnt frm = new frmWaitingForEnt())
+                    using (frmWaiting frm = new frmWaiting())
                     {
                         frm.Count = files.Length;
                         frm.Fun = "拆图";
@@ -144,7 +144,7 @@ namespace PELRADOR.Tools.CAD
                             frm.Update();
                             if (!frm.TopMost) frm.TopMost = true;
                             // Lets the progress window repaint while the loop holds the UI thread.
-                            Application.DoEvents();
+                            System.Windows.Forms.Application.DoEvents();
                             Point3d ptMin, ptMax;
                             if (FileEntIdsToCurrentDwg(files[i], ptOri, out ptMin, out ptMax))
                             {

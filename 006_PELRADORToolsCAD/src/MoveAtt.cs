@@ -107,7 +107,7 @@ namespace PELRADOR.Tools.CAD
                 BlockTable bt = null;
                 BlockTableRecord btr = null;
                 RegAppTable rat = null;
-                CADEntAdd.GetBtBtr(db, tr, ref bt, ref btr, ref rat, OpenMode.ForWrite);
+                CADEntAdd.GetBtBtr(db, tr, out bt, out btr, out rat, OpenMode.ForWrite);
                 BlockReference blockRef = tr.GetObject(entId, OpenMode.ForWrite) as BlockReference;
                 ObjectId[] sses = new ObjectId[] { blockRef.ObjectId };
                 List<Point3d> lstPt = new List<Point3d>();
@@ -123,17 +123,17 @@ namespace PELRADOR.Tools.CAD
         private void ToSelectOtherPt(Point3d pt)
         {
             Point3d ptOther = new Point3d();
-            if (CADInteract.SelectCorner(ed, pt, "\n请选择另一点", ref ptOther))
+            if (CADInteract.SelectCorner(ed, pt, "\n请选择另一点", out ptOther))
             {
                 ObjectId[] sses = null;
-                if (CADSSet.TryGetSSetByCWType(ed, pt, ptOther, "INSERT", ref sses))
+                if (CADSSet.TryGetSSetByCWType(ed, pt, ptOther, "INSERT", out sses))
                 {
                     using (Transaction tr = doc.TransactionManager.StartTransaction())
                     {
                         BlockTable bt = null;
                         BlockTableRecord btr = null;
                         RegAppTable rat = null;
-                        CADEntAdd.GetBtBtr(db, tr, ref bt, ref btr, ref rat, OpenMode.ForWrite);
+                        CADEntAdd.GetBtBtr(db, tr, out bt, out btr, out rat, OpenMode.ForWrite);
                         List<Point3d> lstPt = new List<Point3d>();
                         lstPt.Add(pt);
                         // The window corners are kept in ring order with Z forced to 0, so the
@@ -233,7 +233,7 @@ namespace PELRADOR.Tools.CAD
             {
                 double[] min = null;
                 double[] max = null;
-                CADEntEdit.GetMinMaxPt(refAtt, ref min, ref max);
+                CADEntEdit.GetMinMaxPt(refAtt, out min, out max);
                 List<Point3d> lstCorner = new List<Point3d>();
                 lstCorner.Add(new Point3d(min[0], min[1], 0));
                 lstCorner.Add(new Point3d(min[0], max[1], 0));
@@ -260,7 +260,7 @@ namespace PELRADOR.Tools.CAD
         private bool JigLstEntAndPl(Transaction tr)
         {
             Point3d ptBase = new Point3d();
-            if (CADInteract.SelectPt("\n请选择一点", ref ptBase))
+            if (CADInteract.SelectPt("\n请选择一点", out ptBase))
             {
                 Point3d ptTo = ptBase;
                 bool isR = false;

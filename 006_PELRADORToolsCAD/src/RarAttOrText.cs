@@ -144,7 +144,7 @@ namespace PELRADOR.Tools.CAD
                 // ptOther, (ptOther.X, pt.Y), so the rectangle is traced around its edge for the
                 // point-in-polygon test. For example, pt (0,0) and ptOther (10,5) give (0,0),
                 // (0,5), (10,5), (10,0).
-                if (CADSSet.TryGetSSetByCWType(ed, pt, ptOther, "INSERT", "TEXT", "TEXT", out ids))
+                if (CADSSet.TryGetSSetByCWType(ed, pt, ptOther, "INSERT", "TEXT", "MTEXT", out ids))
                 {
                     using (Transaction tr = doc.TransactionManager.StartTransaction())
                     {
@@ -288,7 +288,7 @@ namespace PELRADOR.Tools.CAD
                 Point3d finalPt = ptOrg;
                 bool isNoneSel = false;
                 if (CADJigDelegatePublic.Jig(ed, tr, "\n请选择另一点", new DelegateJigPublic(OpeDelegate),
-                    ptOrg, out finalPt, true, out isNoneSel))
+                    ptOrg, ref finalPt, true, ref isNoneSel))
                 {
                     return true;
                 }
@@ -350,15 +350,12 @@ namespace PELRADOR.Tools.CAD
             // The scale is the new extent over the old one. For example, old width 20 dragged +5
             // gives 25/20 = 1.25. A zero-width extent divides by zero.
             double dis_new = mText.Rotation == 0.5 * Math.PI ? (dis_old + (ptTo.Y - ptBase.Y)) / dis_old : (dis_old + (ptTo.X - ptBase.X)) / dis_old;
-            // The text height is forced to 9 on every preview frame, regardless of its previous
-            // height.
-            mText.TextHeight = 9;
             // The jig delegate runs on every cursor move, so each call compounds the scale onto
             // the value left by the previous frame rather than the original.
             mText.Width = mText.Width * dis_new;
-            // The \W formatting code is prefixed to the existing contents on every call, so codes
-            // build up across frames.
-            mText.Contents = @"\W" + Convert.ToString(mText.Width * dis_new) + mText.Contents;
+            // The \W formatting code at the head of the contents is replaced on every call, so
+            // codes do not build up across frames.
+            mText.Contents = @"\W" + Convert.ToString(mText.Width * dis_new) + ";" + System.Text.RegularExpressions.Regex.Replace(mText.Contents, @"^\\W[^;]*;", "");
             ent.RecordGraphicsModified(true);
             draw.Geometry.Draw(mText);
         }

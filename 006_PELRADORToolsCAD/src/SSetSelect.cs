@@ -55,11 +55,11 @@ namespace PELRADOR.Tools.CAD
             Point3d pt1 = new Point3d();
 
             // Cancelling either point prompt returns false with entIds still null.
-            if (CADInteract.SelectPt("\n请选择一点", ref pt))
+            if (CADInteract.SelectPt("\n请选择一点", out pt))
             {
                 // The first point is the base for the second corner, so the user sees a window
                 // rubber-band from it.
-                if (CADInteract.SelectCorner(pt, "\n请选择另一点", ref pt1))
+                if (CADInteract.SelectCorner(pt, "\n请选择另一点", out pt1))
                 {
                     List<TypedValue> lstTv = GetLstTv(dicRe);
 
@@ -124,7 +124,7 @@ namespace PELRADOR.Tools.CAD
             if (dicRe.ContainsKey("AppName"))
                 lstTv.Add(new TypedValue((int)DxfCode.ExtendedDataRegAppName, dicRe["AppName"]));
             if (dicRe.ContainsKey("Color"))
-                lstTv.Add(new TypedValue((int)DxfCode.Color, dicRe["Color"]));
+                lstTv.Add(new TypedValue((int)DxfCode.Color, Convert.ToInt16(dicRe["Color"])));
             if (dicRe.ContainsKey("Layer"))
                 lstTv.Add(new TypedValue((int)DxfCode.LayerName, dicRe["Layer"]));
 

@@ -68,7 +68,7 @@ namespace PELRADOR.Tools.CAD
         {
             Point3d ptMin, ptMax; int count = 0;
             ObjectId[] ids;
-            using (frmWaitingForEnt frm = new frmWaitingForEnt())
+            using (frmWaiting frm = new frmWaiting())
             {
                 frm.Count = entIds.Length;
                 frm.Fun = "拆图";

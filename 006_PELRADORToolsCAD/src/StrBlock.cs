@@ -25,7 +25,7 @@ namespace PELRADOR.Tools.CAD
         List<Point3d> lstPt = new List<Point3d>();
         public StrBlock()
         {
-            doc = Application.DocumentManager.MdiActiveDocument;
+            doc = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
             db = doc.Database;
             ed = doc.Editor;
         }
@@ -39,7 +39,7 @@ namespace PELRADOR.Tools.CAD
                     ObjectId[] entIds = null;
                     // Only entities crossing the window become candidates. Blocks wholly outside
                     // it are never gathered.
-                    if (CADSSet.TryGetSSetByCW(ed, pt, ptOther, ref entIds))
+                    if (CADSSet.TryGetSSetByCW(ed, pt, ptOther, out entIds))
                     {
                         using (var tr = doc.TransactionManager.StartTransaction())
                         {
@@ -173,11 +173,11 @@ namespace PELRADOR.Tools.CAD
             }
             else if (per.Status == PromptStatus.Keyword && per.StringResult.ToString().ToUpper().Equals("C"))
             {
-                if (CADInteract.SelectPt(ed, "\n请选择一点", ref pt))
+                if (CADInteract.SelectPt(ed, "\n请选择一点", out pt))
                 {
-                    if (CADInteract.SelectCorner(ed, pt, "\n请选择另一点", ref ptOther))
+                    if (CADInteract.SelectCorner(ed, pt, "\n请选择另一点", out ptOther))
                     {
-                        if (CADSSet.TryGetSSetByCWType(ed, pt, ptOther, "Insert", ref entIds))
+                        if (CADSSet.TryGetSSetByCWType(ed, pt, ptOther, "Insert", out entIds))
                         {
                             isConerSel = true;
                             return true;
@@ -224,7 +224,7 @@ namespace PELRADOR.Tools.CAD
                     Entity ent = obj as Entity;
                     string script = null;
                     // Blocks that carry "FrameData" XData are never stretched.
-                    if (!CADXData.TryGetXData(ent, "FrameData", ref script))
+                    if (!CADXData.TryGetXData(ent, "FrameData", out script))
                     {
                         var bd = tr.GetObject((obj as BlockReference).BlockTableRecord, OpenMode.ForRead) as BlockTableRecord;
                         // For "*U" definitions, the entity returned by CheckModifyBlockName is the
@@ -234,7 +234,7 @@ namespace PELRADOR.Tools.CAD
                             BlockTable bt = null;
                             BlockTableRecord btr = null;
                             RegAppTable rat = null;
-                            CADEntAdd.GetBtBtr(db, tr, ref bt, ref btr, ref rat, OpenMode.ForWrite);
+                            CADEntAdd.GetBtBtr(db, tr, out bt, out btr, out rat, OpenMode.ForWrite);
                             ent = CADEntEdit.CheckModifyBlockName(doc, tr, bt, btr, rat, obj as Entity);
                         }
                         lstEnt.Add(ent);
@@ -250,9 +250,9 @@ namespace PELRADOR.Tools.CAD
         {
             pt = new Point3d();
             ptOther = new Point3d();
-            if (CADInteract.SelectPt(ed, "\n请选择一点", ref pt))
+            if (CADInteract.SelectPt(ed, "\n请选择一点", out pt))
             {
-                if (CADInteract.SelectCorner(ed, pt, "\n请选择另一点", ref ptOther))
+                if (CADInteract.SelectCorner(ed, pt, "\n请选择另一点", out ptOther))
                 {
                     return true;
                 }
@@ -368,7 +368,7 @@ namespace PELRADOR.Tools.CAD
         private bool OpeEnt(Entity ent, Matrix3d mt, Matrix3d mtDist, List<Point3d> lstPt, bool isInBlock)
         {
             double[] minPt = null, maxPt = null;
-            CADEntEdit.GetMinMaxPt(ent, ref minPt, ref maxPt);
+            CADEntEdit.GetMinMaxPt(ent, out minPt, out maxPt);
             Point3d pt = new Point3d(minPt[0], minPt[1], 0);
             Point3d ptOther = new Point3d(maxPt[0], maxPt[1], 0);
             // Attribute references are already in world coordinates, so only block contents need

@@ -24,7 +24,7 @@ namespace PELRADOR.Tools.CAD
         public void ToClearXData(bool isXData)
         {
             string value;
-            Document doc = Application.DocumentManager.MdiActiveDocument;
+            Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
             Editor ed = doc.Editor;
             try
             {
@@ -79,7 +79,7 @@ namespace PELRADOR.Tools.CAD
         /// </summary>
         public void GetXData()
         {
-            Document doc = Application.DocumentManager.MdiActiveDocument;
+            Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
             Database db = doc.Database;
             Editor ed = doc.Editor;
             try
@@ -112,7 +112,7 @@ namespace PELRADOR.Tools.CAD
         /// </summary>
         public void AddXData()
         {
-            Document doc = Application.DocumentManager.MdiActiveDocument;
+            Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
             Database db = doc.Database;
             Editor ed = doc.Editor;
             try
@@ -147,7 +147,7 @@ namespace PELRADOR.Tools.CAD
         /// </summary>
         public void AddEXData()
         {
-            Document doc = Application.DocumentManager.MdiActiveDocument;
+            Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
             Database db = doc.Database;
             Editor ed = doc.Editor;
             try

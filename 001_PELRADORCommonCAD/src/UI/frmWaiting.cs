@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace PELRADOR.Tools.FonRep.UI
+namespace PELRADOR.Common.CAD.UI
 {
   /// <summary>
   /// Borderless, half-transparent progress window for batch file processing.

@@ -31,10 +31,9 @@ namespace PELRADOR.Common.UC.DataGridViewBrowse
         /// </summary>
         private static List<object> lstStaticValue = new List<object>();
         /// <summary>
-        /// lstUnReDos is static and so shared by every instance of this control, while iCurrent
-        /// belongs to each instance.
+        /// lstUnReDos, like iCurrent, belongs to each instance.
         /// </summary>
-        private static List<List<CUnReDo>> lstUnReDos = new List<List<CUnReDo>>();
+        private List<List<CUnReDo>> lstUnReDos = new List<List<CUnReDo>>();
         private static bool isCanDelete = false;
         private static int iCount = 0;
         /// <summary>
@@ -563,7 +562,7 @@ namespace PELRADOR.Common.UC.DataGridViewBrowse
             dg.DataSource = dvAllData.Table.DefaultView;
             dvAllData.RowFilter = filter;
             // The old table is passed along so ReSetDgData can compare it with the imported rows.
-            addUpdateDel.ReSetDgData(dg, dtOld, dvAllData, _key1, _key2, lstCol, false, addColor, updateColor, deleteColor, _isDelRow, _isExcelIn);
+            addUpdateDel.ReSetDgData(dg, dtOld, dvAllData, Key1, Key2, lstCol, false, addColor, updateColor, deleteColor, _isDelRow, _isExcelIn);
             if (addUpdateDel.isUpdateVolumeCode)
             {
                 ShowMgr.SException("导入数据修改了卷册号，请检查修改后再保存");
@@ -690,22 +689,26 @@ namespace PELRADOR.Common.UC.DataGridViewBrowse
             colName = null;
             strEqus = null;
             List<string> lstOpe = new List<string>();
+            lstOpe.Add("<>");
+            lstOpe.Add("!=");
             lstOpe.Add("=");
             lstOpe.Add("==");
             lstOpe.Add(">");
             lstOpe.Add("<");
-            lstOpe.Add("<>");
-            lstOpe.Add("!=");
             lstOpe.Add("like");
             lstOpe.Add("Like");
             lstOpe.Add("LIKE");
-            // Each operator in turn is rewritten to "=" in the accumulated string, and the first
-            // one that leaves exactly two parts wins. For example, "a==b" splits into three parts
+            // Each operator the string holds is in turn rewritten to "=" in the accumulated string,
+            // and the first one that leaves exactly two parts wins. For example, "a==b" splits into three parts
             // at the "=" step, then becomes "a=b" at the "==" step, so strEqus is "==". Likewise
             // "a>b" is unchanged until the ">" step. The order of lstOpe therefore decides which
             // operator is reported.
             for (int i = 0; i < lstOpe.Count; i++)
             {
+                if (!strMsm.Contains(lstOpe[i]))
+                {
+                    continue;
+                }
                 strMsm = strMsm.Replace(lstOpe[i], "=");
                 string[] parts = strMsm.Split(new char[] { '=' });
                 if (parts.Length == 2)
@@ -731,7 +734,7 @@ namespace PELRADOR.Common.UC.DataGridViewBrowse
         private StringBuilder GetCompsCo(List<string> lstColNameForCom, string comp)
         {
             StringBuilder sb = new StringBuilder();
-            using (FrmWaitingConfirmEnt frmWait = new FrmWaitingConfirmEnt())
+            using (FrmWaitingConfirm frmWait = new FrmWaitingConfirm())
             {
                 frmWait.Count = dg.Rows.Count;
                 frmWait.Fun = "正在构建公式";
@@ -763,7 +766,7 @@ namespace PELRADOR.Common.UC.DataGridViewBrowse
 
         private bool SetValue(string colName, object[] comps, bool isCheck, List<CCond> lstCond)
         {
-            using (FrmWaitingConfirmEnt frmWait = new FrmWaitingConfirmEnt())
+            using (FrmWaitingConfirm frmWait = new FrmWaitingConfirm())
             {
                 frmWait.Count = dg.Rows.Count;
                 frmWait.Fun = "正在计算";
@@ -822,8 +825,8 @@ namespace PELRADOR.Common.UC.DataGridViewBrowse
 
         /// <summary>
         /// A condition holds if either the column-name text itself or the cell value in row i
-        /// satisfies the operator. Any exception, such as a null cell or a non-numeric value,
-        /// counts as false for that side.
+        /// satisfies the operator (a not-equal operator holds when neither side is equal). Any exception,
+        /// such as a null cell or a non-numeric value, counts as false for that side.
         /// </summary>
         private bool GetIsEqus(string strEqusCond, string colNameCond, object[] compsCond, int i)
         {
@@ -866,7 +869,7 @@ namespace PELRADOR.Common.UC.DataGridViewBrowse
                 try { isEqusValue = dg[colNameCond, i].Value.ToString().Contains(compsCond[i].ToString()); }
                 catch { }
             }
-            return isEqusText || isEqusValue;
+            return strEqusCond.Equals("<>") || strEqusCond.Equals("!=") ? !(isEqusText || isEqusValue) : isEqusText || isEqusValue;
         }
 
         private void tsbSpltGroup_Click(object sender, EventArgs e)
@@ -1346,7 +1349,7 @@ namespace PELRADOR.Common.UC.DataGridViewBrowse
                 tsItemHFind.Text = "撤销高级查找";
                 sp1.Panel1Collapsed = true;
                 txtFind = DgColNameTextTrans.ToDgColNameTextTrans(dg, txtFind, false);
-                dvAllData.RowFilter = rowFilter + " and " + txtFind;
+                dvAllData.RowFilter = (rowFilter.Length == 0 ? "1=1" : rowFilter) + " and " + txtFind;
                 tsTxtValue_TextChanged(null, null);
             }
             catch (Exception ex)
@@ -1503,7 +1506,7 @@ namespace PELRADOR.Common.UC.DataGridViewBrowse
                     dvAllData.RowFilter = dvAllData.RowFilter.Replace(filterFu, string.Empty);
                 }
                 filterFu = " and " + colName + " like '%" + filterValue + "%'";
-                dvAllData.RowFilter = dvAllData.RowFilter + filterFu;
+                dvAllData.RowFilter = (dvAllData.RowFilter.Length == 0 ? "1=1" : dvAllData.RowFilter) + filterFu;
                 return;
             }
         }

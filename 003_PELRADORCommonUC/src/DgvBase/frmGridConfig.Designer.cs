@@ -114,6 +114,7 @@ namespace PELRADOR.Common.UC.DgvBase
             // 
             // numHeaderHeight
             // 
+            this.numHeaderHeight.Maximum = 1000;
             this.numHeaderHeight.Location = new System.Drawing.Point(415, 39);
             this.numHeaderHeight.Name = "numHeaderHeight";
             this.numHeaderHeight.Size = new System.Drawing.Size(54, 21);
@@ -122,6 +123,7 @@ namespace PELRADOR.Common.UC.DgvBase
             // 
             // numRowHeight
             // 
+            this.numRowHeight.Maximum = 1000;
             this.numRowHeight.Location = new System.Drawing.Point(415, 16);
             this.numRowHeight.Name = "numRowHeight";
             this.numRowHeight.Size = new System.Drawing.Size(54, 21);
@@ -130,6 +132,7 @@ namespace PELRADOR.Common.UC.DgvBase
             // 
             // numRowHeaderWidth
             // 
+            this.numRowHeaderWidth.Maximum = 1000;
             this.numRowHeaderWidth.Location = new System.Drawing.Point(415, 63);
             this.numRowHeaderWidth.Name = "numRowHeaderWidth";
             this.numRowHeaderWidth.Size = new System.Drawing.Size(54, 21);

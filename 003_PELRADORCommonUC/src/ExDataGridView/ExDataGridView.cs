@@ -745,8 +745,7 @@ namespace PELRADOR.Common.UC.ExDataGridView
             {
                 for (int j = 0; j < dgFind.Columns.Count; j++)
                 {
-                    // This needs at least one selected cell.
-                    if (dgFind.Columns[dgFind.SelectedCells[0].ColumnIndex].ReadOnly)
+                    if (dgFind[j, i].ReadOnly)
                     {
                         continue;
                     }

@@ -607,7 +607,7 @@ namespace PELRADOR.Common.UC.TsrList
                     "{0}{1}{2}",
                     this.searchFilter,
                     (String.IsNullOrEmpty(frm.StrFilter) ? "" : " and "),
-                    frm.StrFilter);
+                    (String.IsNullOrEmpty(frm.StrFilter) ? "" : "(" + frm.StrFilter + ")"));
                 // With no base filter the leading " and " (5 characters) would make the expression
                 // invalid, so it is cut off.
                 if (String.IsNullOrEmpty(rowFilter) && this.searchFilter.StartsWith(" and "))

@@ -7,7 +7,7 @@ namespace PELRADOR.Tools.CAD.UI {
     /// <summary>
     /// Dialog that collects selection criteria. Only rows whose checkbox is ticked end up in DicRe.
     /// </summary>
-    public class frmSSet : PELRADOR.Common.UC.Frm.frmBase {
+    public class frmSSet : PELRADOR.Common.DAL.Frm.FrmBase {
         private PELRADOR.Common.UC.Btn.BtnCancel btnCancel;
         private PELRADOR.Common.UC.Btn.BtnOK btnOK;
         private CheckBox chkAppName;
@@ -133,12 +133,12 @@ namespace PELRADOR.Tools.CAD.UI {
 
                     Dictionary<string, string> dicApp = PELRADOR.Common.CAD.CADXData.GetDicXDataForString(doc.Database, myT, ent) as Dictionary<string, string>;
 
-                    // Application names are joined with "|". For example, an entity with xdata
-                    // from apps A and B gives "A|B", and one with none gives an empty string.
+                    // Application names are joined with ",". For example, an entity with xdata
+                    // from apps A and B gives "A,B", and one with none gives an empty string.
                     string appName = string.Empty;
                     foreach (string appKey in dicApp.Keys) {
                         if (!appName.Equals(string.Empty))
-                            appName += "|";
+                            appName += ",";
 
                         appName += appKey;
                     }

@@ -1,0 +1,9 @@
+namespace PELRADOR.Common.UC.Tgv
+{
+    /// <summary>
+    /// Named by ITreeModel and IToolTipProvider; nothing in the suite uses a member of it.
+    /// </summary>
+    public class TreeGridViewNode
+    {
+    }
+}
