@@ -108,7 +108,7 @@ namespace PELRADOR.Common.CAD
             else
             {
                 // Entities not fully inside are split against the outline and only fragments
-                // inside the entity's clip rectangle are kept.
+                // inside the outline's clip rectangle are kept.
                 BindTrimEnts(lstEntId, tr, lstPt, ent, curBound);
             }
         }
@@ -426,8 +426,8 @@ namespace PELRADOR.Common.CAD
                     {
                         foreach (Point3d pt in ptns_c)
                         {
-                            // Points at the outline's own ends are skipped because splitting there
-                            // would yield zero-length pieces.
+                            // Points at the split curve's own ends are skipped because splitting
+                            // there would yield zero-length pieces.
                             if (!ptns.Contains(pt)
                                 && !cur.StartPoint.Equals(pt)
                                 && !cur.EndPoint.Equals(pt)

@@ -10,17 +10,15 @@ using System.IO;
 using System.Reflection;
 using System.ComponentModel;
 using System.Data;
-using PELRADOR.Common.DAL.Sql;
 using PELRADOR.Common.DAL.Xml.DataTableXmlConvert;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
-using PELRADOR.Common.DAL.SQL;
 using Autodesk.AutoCAD.Windows.ToolPalette;
 using PELRADOR.Tools.CAD;
 using PELRADOR.Tools.CAD.UI;
+using PELRADOR.Tools.FonRep;
 using CADBatchPrint.BAT;
-using CADBatchPrint.PANSOFT.CORE;
 using CADBatchPrint.UI;
 using PELRADOR.Tools.TableConvertGrid;
 using Autodesk.Windows;
@@ -215,7 +213,7 @@ namespace PELRADOR.Design.CADEx
         [CommandMethod("TT")]
         public void TT()
         {
-            new PELRADOR.Tools.TableConvertGrid.cmd().OpeCadTable();            
+            new PELRADOR.Tools.TableConvertGrid.CadTableCommands().OpeCadTable();            
         }
         [CommandMethod("STE")]
         public void STE()
@@ -336,16 +334,7 @@ namespace PELRADOR.Design.CADEx
         [CommandMethod("SplitDwg")]
         public void SplitDwg()
         {
-
-            // A fixed 1000 x 1000 square from the origin, listed counter-clockwise.
-            List<Point3d> Points = new List<Point3d>();
-
-            Points.Add(new Point3d(0, 0, 0));
-            Points.Add(new Point3d(1000, 0, 0));
-            Points.Add(new Point3d(1000, 1000, 0));
-            Points.Add(new Point3d(0, 1000, 0));
-
-            CADTrimBound.ToTrimBound(Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Database, Points);
+            new PELRADOR.Tools.CAD.SplitDwg().ToSplitDwg();
 
         }
         /// <summary>

@@ -303,7 +303,7 @@ namespace CADBatchPrint
                     b.Append("F\n");
                     // Offsets go through ToString() with the current culture; a decimal comma
                     // would produce text like "1,5,0" and break the x,y answer.
-                    b.Append(_xOffset.ToString() + "," + _yOffset.ToString() + "\n");
+                    b.Append((_centered ? "C" : _xOffset.ToString() + "," + _yOffset.ToString()) + "\n");
                     b.Append("Y\n");
                     b.Append(_plotType + "\n" );
                     b.Append("Y\n");
@@ -356,9 +356,8 @@ namespace CADBatchPrint
             catch (System.Exception ex)
             {
                 sb.Append(ex.Message + "\n" + ex.StackTrace);
-                // If the failure came before doc was assigned, doc is null here and this line
-                // throws out of the method.
-                sb = new StringBuilder("× ******** " + Path.GetFileNameWithoutExtension(doc.Name) + "\t\t\t" + doc.Database.Filename + "\r\n\r\n" + sb.ToString() + "\r\n");
+                // If the failure came before doc was assigned, the file name passed in is reported.
+                sb = new StringBuilder("× ******** " + Path.GetFileNameWithoutExtension(docName) + "\t\t\t" + (doc == null ? docName : doc.Database.Filename) + "\r\n\r\n" + sb.ToString() + "\r\n");
             }
             return sb.ToString();
         }
@@ -416,7 +415,7 @@ namespace CADBatchPrint
                         b.Append(x1 + "," + y1 + "\n");
 
                         b.Append("F\n");
-                        b.Append(_xOffset.ToString() + "," + _yOffset.ToString() + "\n");
+                        b.Append((_centered ? "C" : _xOffset.ToString() + "," + _yOffset.ToString()) + "\n");
                         b.Append("Y\n");
                         b.Append(_plotType + "\n");
                         b.Append("Y\n");
@@ -466,7 +465,7 @@ namespace CADBatchPrint
             catch (System.Exception ex)
             {
                 sb.Append(ex.Message + "\n" + ex.StackTrace);
-                sb = new StringBuilder("× ******** " + Path.GetFileNameWithoutExtension(doc.Name) + "\t\t\t" + doc.Database.Filename + "\r\n\r\n" + sb.ToString() + "\r\n");
+                sb = new StringBuilder("× ******** " + Path.GetFileNameWithoutExtension(doc?.Name) + "\t\t\t" + doc?.Database.Filename + "\r\n\r\n" + sb.ToString() + "\r\n");
             }
             return sb.ToString();
         }
@@ -552,8 +551,8 @@ namespace CADBatchPrint
                         try
                         {
                             values = new double[2];
-                            values[0] = Convert.ToDouble(strs[i + 1]);
-                            values[1] = Convert.ToDouble(strs[i - 1]);
+                            values[0] = Convert.ToDouble(strs[i - 1]);
+                            values[1] = Convert.ToDouble(strs[i + 1]);
                             // Names that do not parse, or that repeat a key, are skipped by the
                             // empty catch.
                             dic.Add(mediaName, values);

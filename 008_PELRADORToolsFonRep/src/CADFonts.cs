@@ -8,7 +8,7 @@ using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.ApplicationServices;
 using System.IO;
 using System.Windows.Forms;
-using PELRADOR.Tools.FonRep.UI;
+using PELRADOR.Common.CAD.UI;
 
 [assembly: CommandClass(typeof(PELRADOR.Tools.FonRep.CADFonts))]
 
@@ -19,9 +19,12 @@ namespace PELRADOR.Tools.FonRep
         private static AcadApplication cadApp;
         public static List<string> lstBigFont, lstUniFont, lstFontSuPath;
         /// <summary>
+        /// The font choice of the last font dialog closed with OK.
+        /// </summary>
+        public static CFont CFont;
+        /// <summary>
         /// Builds the font lists again on every call: the support paths, the drivers path and the
-        /// program folder are scanned for SHX files. An empty or missing path makes
-        /// Directory.GetFiles throw.
+        /// program folder are scanned for SHX files. An empty or missing path is skipped.
         /// </summary>
         public CADFonts(AcadApplication _cadApp)
         {
@@ -40,6 +43,7 @@ namespace PELRADOR.Tools.FonRep
             lstFontSuPath.Add(cadApp.Path);
             foreach (string item in lstFontSuPath)
             {
+                if (!Directory.Exists(item)) continue;
                 string[] files = Directory.GetFiles(item);
                 GetFont(files);
             }
@@ -69,22 +73,20 @@ namespace PELRADOR.Tools.FonRep
                     {
                         using (StreamReader sReader = new StreamReader(item, Encoding.Default))
                         {
-                            // ReadLine gives null for an empty file, and Contains on null would
-                            // then throw.
-                            string info = sReader.ReadLine();
+                            string info = sReader.ReadLine() ?? string.Empty;
                             if (info.Contains("bigfont"))
                             {
-                                string fName = item.Substring(item.LastIndexOf('\\') + 1);
+                                string fName = Path.GetFileName(item);
                                 lstBigFont.Add(fName.ToLower());
                             }
                             else if (info.Contains("unifont"))
                             {
-                                string fName = item.Substring(item.LastIndexOf('\\') + 1);
+                                string fName = Path.GetFileName(item);
                                 lstUniFont.Add(fName.ToLower());
                             }
                             else if (info.Contains("shapes"))
                             {
-                                string fName = item.Substring(item.LastIndexOf('\\') + 1);
+                                string fName = Path.GetFileName(item);
                                 lstUniFont.Add(fName.ToLower());
                             }
                         }

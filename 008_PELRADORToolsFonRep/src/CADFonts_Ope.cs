@@ -11,6 +11,8 @@ using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Interop;
 using Autodesk.AutoCAD.EditorInput;
 using PELRADOR.Tools.FonRep.UI;
+using PELRADOR.Common.CAD.UI;
+using PELRADOR.Common.DAL.Frm;
 
 namespace PELRADOR.Tools.FonRep
 {
@@ -86,6 +88,7 @@ namespace PELRADOR.Tools.FonRep
             if (Autodesk.AutoCAD.ApplicationServices.Application.ShowModalDialog(fFont) != DialogResult.OK)
                 return;
             CFont cfont = fFont.cfont;
+            CADFonts.CFont = cfont;
 
             using (frmWaiting fWait = new frmWaiting())
             {
@@ -126,7 +129,7 @@ namespace PELRADOR.Tools.FonRep
                     dwg.Dispose();
                 }
             }
-            frmLongShowInfo fInfo = new frmLongShowInfo("字体检查替换报告", sRt.ToString());
+            FrmLongInfo fInfo = new FrmLongInfo("字体检查替换报告", sRt.ToString());
             fInfo.Show();
         }
 
@@ -147,6 +150,7 @@ namespace PELRADOR.Tools.FonRep
             if (Autodesk.AutoCAD.ApplicationServices.Application.ShowModalDialog(fFont) != DialogResult.OK)
                 return;
             CFont cfont = fFont.cfont;
+            CADFonts.CFont = cfont;
             Document dwgDoc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
             Database dwg = dwgDoc.Database;
             using (DocumentLock dLock = dwgDoc.LockDocument())
@@ -159,7 +163,7 @@ namespace PELRADOR.Tools.FonRep
             }
             // Redraws the screen so text in the open drawing shows the new fonts at once.
             dwgDoc.Editor.UpdateScreen();
-            frmLongShowInfo fInfo = new frmLongShowInfo("字体检查替换报告", sRt.ToString());
+            FrmLongInfo fInfo = new FrmLongInfo("字体检查替换报告", sRt.ToString());
             fInfo.Show();
         }
 

@@ -8,7 +8,7 @@ using PELRADOR.Tools.TableConvertGrid.BLL;
 
 namespace PELRADOR.Tools.TableConvertGrid
 {
-    public partial class FrmSetTableWH : PELRADOR.Common.UC.Frm.frmBase
+    public partial class FrmSetTableWH : PELRADOR.Common.DAL.Frm.FrmBase
     {
         /// <summary>
         /// Becomes true only after btnInsert has stored the values, so a caller can check it after

@@ -16,7 +16,7 @@ namespace PELRADOR.Tools.TableConvertGrid
     using PELRADOR.Tools.TableConvertGrid.BLL;
     using Application = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 
-    public partial class FrmTableData : frmBase
+    public partial class FrmTableData : PELRADOR.Common.DAL.Frm.FrmBase
     {
 
         /// <summary>
@@ -68,7 +68,9 @@ namespace PELRADOR.Tools.TableConvertGrid
         private void tsbtnIn_Click(object sender, EventArgs e)
         {
             OpeExcel exc = new OpeExcel();
-            dgvTable.DataSource = exc.GetDtExcel();
+            DataTable dt = exc.GetDtExcel();
+            if (dt != null)
+                dgvTable.DataSource = dt;
         }
 
         private void tolTableCAD_Click(object sender, EventArgs e)
@@ -111,6 +113,7 @@ namespace PELRADOR.Tools.TableConvertGrid
                             // verticals go at x=0, 20 and 50.
                             for (int j = 0; j < dgvTable.Rows.Count; j++)
                             {
+                                if (dgvTable.Rows[j].IsNewRow) break;
                                 double len = 0;
                                 ArxCAD.AddLine(pt, new Point3d(pt.X + dou, pt.Y, pt.Z));
                                 for (int i = 0; i <= columnW.Length; i++)

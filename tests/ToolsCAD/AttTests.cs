@@ -60,7 +60,6 @@ namespace PELRADOR.Tests.ToolsCAD
 
                 string[] dwg = Saved(doc);
                 string text = Of(dwg, "TEXT").Single(l => Val(l, "text") == "7");
-                Assert.Equal("7", Val(text, "text"));
                 Assert.Equal("1", Val(text, "color"));
                 Assert.Equal("100,102,0", Val(text, "pos"));
                 Assert.Equal("1", Val(Obj(dwg, "A1"), "invisible"));

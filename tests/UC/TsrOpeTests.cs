@@ -79,15 +79,12 @@ namespace PELRADOR.Tests.UC
                     row.Cells["FName"].ValueType = typeof(string);
                 dgv.ClearSelection();
                 dgv["FName", 0].Selected = dgv["FName", 1].Selected = true;
-                string typed = null;
                 new Ui().Run(() => Ui.Click(tsr, "tsrBtnReplace"), f =>
                 {
                     Ui.Find<ComboBox>(f, "cmbOldValue").Text = "螺";
                     Ui.Find<ComboBox>(f, "cmbNewValue").Text = "钉";
-                    typed = Ui.Find<ComboBox>(f, "cmbOldValue").Text + Ui.Find<ComboBox>(f, "cmbNewValue").Text + dgv.SelectedCells.Count;
                     Ui.Find<Button>(f, "btnOK").PerformClick();
                 });
-                Assert.Equal("螺钉2", typed);
                 Assert.Equal("钉栓", dgv["FName", 0].Value);
                 Assert.Equal("钉母", dgv["FName", 1].Value);
                 Assert.True(((ToolStripButton)Ui.Field(tsr, "tsrBtnSave")).Enabled);

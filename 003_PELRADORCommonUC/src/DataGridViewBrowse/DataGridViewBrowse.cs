@@ -698,11 +698,11 @@ namespace PELRADOR.Common.UC.DataGridViewBrowse
             lstOpe.Add("like");
             lstOpe.Add("Like");
             lstOpe.Add("LIKE");
-            // Each operator the string holds is in turn rewritten to "=" in the accumulated string,
-            // and the first one that leaves exactly two parts wins. For example, "a==b" splits into three parts
+            // Each operator in turn is rewritten to "=" in the accumulated string, and the first
+            // one that leaves exactly two parts wins. For example, "a==b" splits into three parts
             // at the "=" step, then becomes "a=b" at the "==" step, so strEqus is "==". Likewise
             // "a>b" is unchanged until the ">" step. The order of lstOpe therefore decides which
-            // operator is reported.
+            // operator is reported. An operator the string does not hold is skipped.
             for (int i = 0; i < lstOpe.Count; i++)
             {
                 if (!strMsm.Contains(lstOpe[i]))
@@ -825,8 +825,8 @@ namespace PELRADOR.Common.UC.DataGridViewBrowse
 
         /// <summary>
         /// A condition holds if either the column-name text itself or the cell value in row i
-        /// satisfies the operator (a not-equal operator holds when neither side is equal). Any exception,
-        /// such as a null cell or a non-numeric value, counts as false for that side.
+        /// satisfies the operator. Any exception, such as a null cell or a non-numeric value,
+        /// counts as false for that side. A not-equal operator holds when neither side is equal.
         /// </summary>
         private bool GetIsEqus(string strEqusCond, string colNameCond, object[] compsCond, int i)
         {

@@ -1,7 +1,7 @@
 namespace PELRADOR.Common.UC.DgvBase
 {
     /// <summary>
-    /// 列头样式：一列的标题、字段、宽度、显示、排序、只读和列类型
+    /// 列头样式：一列的标题、字段、宽度、显示、排序和只读
     /// </summary>
     public class DgvColumnStyle
     {
@@ -11,7 +11,6 @@ namespace PELRADOR.Common.UC.DgvBase
         private bool visible;
         private bool allowSort;
         private bool readOnly;
-        private string columnType;
 
         public DgvColumnStyle(string text, string dataField, int width, bool visible, bool allowSort, bool readOnly, string columnType)
         {
@@ -21,7 +20,6 @@ namespace PELRADOR.Common.UC.DgvBase
             this.visible = visible;
             this.allowSort = allowSort;
             this.readOnly = readOnly;
-            this.columnType = columnType;
         }
 
         public string Text { get { return text; } }
@@ -30,6 +28,5 @@ namespace PELRADOR.Common.UC.DgvBase
         public bool Visible { get { return visible; } }
         public bool AllowSort { get { return allowSort; } }
         public bool ReadOnly { get { return readOnly; } }
-        public string ColumnType { get { return columnType; } }
     }
 }

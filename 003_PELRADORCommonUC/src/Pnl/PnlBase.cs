@@ -7,8 +7,5 @@ namespace PELRADOR.Common.UC.Pnl
     /// </summary>
     public class PnlBase : Panel
     {
-        public PnlBase() : base()
-        {
-        }
     }
 }

@@ -1,7 +1,7 @@
 namespace PELRADOR.Common.UC.Tgv
 {
     /// <summary>
-    /// Named by ITreeModel and IToolTipProvider; nothing in the suite uses a member of it.
+    /// Named by IToolTipProvider; nothing in the suite uses a member of it.
     /// </summary>
     public class TreeGridViewNode
     {

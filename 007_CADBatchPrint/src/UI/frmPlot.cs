@@ -11,7 +11,7 @@ using PELRADOR.Common.DAL;
 
 namespace CADBatchPrint.UI
 {
-    public partial class frmPlot : frmBase
+    public partial class frmPlot : PELRADOR.Common.DAL.Frm.FrmBase
     {
         
         string deviceName;
@@ -86,6 +86,7 @@ namespace CADBatchPrint.UI
 
         private void btnPrint_Click(object sender, EventArgs e)
         {
+            this.pu.Files.Clear();
             // Every list entry must match the current mode. File paths contain a backslash, and
             // picked regions are stored as two Point3d strings, which contain none.
             for (int i = 0; i < this.lstFile.Items.Count; i++)
@@ -147,7 +148,7 @@ namespace CADBatchPrint.UI
             pu.Centered = this.chkCenter.Checked;
             // The plot path is taken from the folder dialog's result, not from whatever is typed
             // in txtPath.
-            pu.PlotFilePath = this.destination;
+            pu.PlotFilePath = this.chkPlotToFile.Checked ? this.destination : null;
             pu.PlotType = this.comPlotTypeList.Text.Trim();
             pu.CurrentMediaName = this.cmbMediaList.Text.Trim();
             // The media-to-frame table is built after CurrentMediaName is set.
@@ -425,9 +426,9 @@ namespace CADBatchPrint.UI
             // The form is hidden so that points can be picked in the drawing window.
             this.Hide();
             Point3d pt1 = new Point3d(), pt2 = new Point3d();
-            if (CADInteract.SelectPt("\n选择区域一点", ref pt1))
+            if (CADInteract.SelectPt("\n选择区域一点", out pt1))
             {
-                CADInteract.SelectCorner(pt1, "\n请选区域另一点", ref pt2);
+                CADInteract.SelectCorner(pt1, "\n请选区域另一点", out pt2);
                 // A region is stored as its two corner points joined by a space.
                 this.lstFile.Items.Add(pt1.ToString() + " " + pt2.ToString());
                 this.iType = 1;
@@ -467,6 +468,7 @@ namespace CADBatchPrint.UI
         private void radFile_CheckedChanged(object sender, EventArgs e)
         {
             this.radSelect.Checked = !this.radFile.Checked;
+            if (this.radFile.Checked) this.iType = 0;
             this.btnSelectArea.Enabled = this.radSelect.Checked;
             this.btnLogArea.Enabled = this.radSelect.Checked;
             this.btnFrameArea.Enabled = this.radSelect.Checked;
@@ -502,7 +504,7 @@ namespace CADBatchPrint.UI
             iType = 1;
             Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
             // The pick is limited to block references.
-            if (PELRADOR.Common.CAD.CADSSet.GetSSetByType(doc.Editor, "INSERT", "INSERT", ref idArr))
+            if (PELRADOR.Common.CAD.CADSSet.GetSSetByType(doc.Editor, "INSERT", "INSERT", out idArr))
             {
                 using (Autodesk.AutoCAD.DatabaseServices.Transaction tran = doc.TransactionManager.StartTransaction())
                 {
@@ -515,7 +517,7 @@ namespace CADBatchPrint.UI
                         if (blockName.StartsWith(blockNameBefore))
                         {
                             Point3d minPt = new Point3d(), maxPt = new Point3d();
-                            PELRADOR.Common.CAD.CADEntEdit.GetMinMaxPt(br, ref minPt, ref maxPt);
+                            PELRADOR.Common.CAD.CADEntEdit.GetMinMaxPt(br, out minPt, out maxPt);
                             // Each matching block contributes its bounding box as one region
                             // entry.
                             this.lstFile.Items.Add(minPt.ToString() + " " + maxPt.ToString());
@@ -537,7 +539,7 @@ namespace CADBatchPrint.UI
             Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
             // Entities are found by the application name attached to them. Each one adds its
             // extents as a region.
-            if (PELRADOR.Common.CAD.CADSSet.TryGetSSetByAppName(doc.Editor, appName, ref idArr))
+            if (PELRADOR.Common.CAD.CADSSet.TryGetSSetByAppName(doc.Editor, appName, out idArr))
             {
                 using (Autodesk.AutoCAD.DatabaseServices.Transaction tran = doc.TransactionManager.StartTransaction())
                 {
@@ -545,7 +547,7 @@ namespace CADBatchPrint.UI
                     {
                         Autodesk.AutoCAD.DatabaseServices.Entity ent = tran.GetObject(idArr[i], Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead) as Autodesk.AutoCAD.DatabaseServices.Entity;
                         Point3d minPt = new Point3d(), maxPt = new Point3d();
-                        PELRADOR.Common.CAD.CADEntEdit.GetMinMaxPt(ent, ref minPt, ref maxPt);
+                        PELRADOR.Common.CAD.CADEntEdit.GetMinMaxPt(ent, out minPt, out maxPt);
                         this.lstFile.Items.Add(minPt.ToString() + " " + maxPt.ToString());
                     }
                 }

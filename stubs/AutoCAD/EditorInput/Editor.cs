@@ -22,11 +22,9 @@ namespace Autodesk.AutoCAD.EditorInput
 
         public void WriteMessage(string message) { Console.Out.Write(message); }
 
-        /// <summary>Times Regen and UpdateScreen were called (there is no screen).</summary>
-        public int RegenCount { get; private set; }
-        public int UpdateScreenCount { get; private set; }
-        public void Regen() { RegenCount++; }
-        public void UpdateScreen() { UpdateScreenCount++; }
+        /// <summary>There is no screen: nothing to regenerate or update.</summary>
+        public void Regen() { }
+        public void UpdateScreen() { }
 
         // ----- views -----
         public ViewTableRecord GetCurrentView()
@@ -47,7 +45,7 @@ namespace Autodesk.AutoCAD.EditorInput
 
         // ----- parsing -----
         /// <summary>"x,y[,z]" in invariant culture, or null.</summary>
-        public static Point3d? ParsePoint(string text)
+        internal static Point3d? ParsePoint(string text)
         {
             if (text == null) return null;
             string[] p = text.Trim().Split(',');

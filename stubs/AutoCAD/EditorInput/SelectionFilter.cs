@@ -54,7 +54,7 @@ namespace Autodesk.AutoCAD.EditorInput
                 case 0: return Wild(e.DxfName, s);
                 case 2: return e is BlockReference && Wild(((BlockReference)e).Name, s);
                 case 8: return Wild(e.Layer, s);
-                case 62: return e.ColorIndex == Convert.ToInt32(tv.Value);
+                case 62: return !(tv.Value is string) && e.ColorIndex == Convert.ToInt32(tv.Value); // a colour given as text matches nothing
                 case 1001: return e.XDataApps.Any(a => Wild(a, s));
                 default: return false;
             }
