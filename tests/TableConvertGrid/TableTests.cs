@@ -132,6 +132,23 @@ namespace PELRADOR.Tests.TableConvertGrid
             }
         }
 
+        // 009 on its own (a WinExe): Program.Main shows FrmTableData and returns when it is closed.
+        [Fact]
+        public void ProgramStartsTableWindow()
+        {
+            FrmTableData shown = null;
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                shown = Application.OpenForms.OfType<FrmTableData>().LastOrDefault(x => x.Visible);
+                if (shown != null) { timer.Stop(); shown.Close(); }
+            };
+            timer.Start();
+            try { typeof(FrmTableData).Assembly.EntryPoint.Invoke(null, null); }
+            finally { timer.Dispose(); }
+            Assert.NotNull(shown);
+        }
+
         // The grid goes out to an .xls and comes back in from it; an import whose file dialog is cancelled keeps
         // the grid as it is.
         [Fact]

@@ -36,8 +36,8 @@ namespace PELRADOR.Design.CADEx.Ribbon
             //获取ribbon控件对象  
             RibbonControl ribCtrl = RibbonServices.RibbonPaletteSet?.RibbonControl;
 
-            // The ribbon palette set and its control can be null when the ribbon has not been
-            // created in the current workspace, so no tab is added.
+            // The ribbon control can be null when the ribbon has not been created in the current
+            // workspace, so no tab is added.
             if (ribCtrl == null)
             {
                 ShowMgr.SInfor("不能加载Ribbon，请在CAD右下角选择“初始设置工作空间”,并重启软件");
