@@ -209,6 +209,7 @@ namespace PELRADOR.Tools.CAD
                 dbText.Rotation = refAtt.Rotation;
                 dbText.Position = refAtt.Position;
                 dbText.WidthFactor = refAtt.WidthFactor;
+                dbText.TextStyleId = refAtt.TextStyleId;
                 dbText.HorizontalMode = refAtt.HorizontalMode;
                 dbText.Layer = refAtt.Layer;
                 // For these justifications the text is placed by its alignment point, so the

@@ -354,8 +354,9 @@ namespace PELRADOR.Tools.CAD
             // the value left by the previous frame rather than the original.
             mText.Width = mText.Width * dis_new;
             // The \W formatting code at the head of the contents is replaced on every call, so
-            // codes do not build up across frames.
-            mText.Contents = @"\W" + Convert.ToString(mText.Width * dis_new) + ";" + System.Text.RegularExpressions.Regex.Replace(mText.Contents, @"^\\W[^;]*;", "");
+            // codes do not build up across frames; its width factor (1 without one) is scaled too.
+            System.Text.RegularExpressions.Match w = System.Text.RegularExpressions.Regex.Match(mText.Contents, @"^\\W([^;]*);");
+            mText.Contents = @"\W" + Convert.ToString((w.Success ? Convert.ToDouble(w.Groups[1].Value) : 1) * dis_new) + ";" + System.Text.RegularExpressions.Regex.Replace(mText.Contents, @"^\\W[^;]*;", "");
             ent.RecordGraphicsModified(true);
             draw.Geometry.Draw(mText);
         }

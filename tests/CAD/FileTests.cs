@@ -44,6 +44,29 @@ namespace PELRADOR.Tests.CAD
             Assert.Null(CADEntAdd.Getdb(Path.Combine(dir, "none.dwg"), FileShare.Read, true));
         }
 
+        // dd's image, d:\a.jpg, is read below the current folder here: its definition goes into the image dictionary
+        // under the name given, and an image of it into model space.
+        [Fact]
+        public void ImageInsertedFromTheCommandsPath()
+        {
+            string dir = Path.Combine(Environment.CurrentDirectory, "d:");
+            Directory.CreateDirectory(dir);
+            using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(4, 3))
+                bmp.Save(Path.Combine(dir, "a.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+            Database db = Cad.NewDoc().Database;
+
+            CADImage.InsertImage(db, new Point3d(), "d:\\a.jpg", "dddd");
+            using (Transaction tr = db.TransactionManager.StartTransaction())
+            {
+                BlockTable bt; BlockTableRecord btr; RegAppTable rat;
+                CADEntAdd.GetBtBtr(db, tr, out bt, out btr, out rat, OpenMode.ForRead);
+                RasterImage image = btr.Cast<ObjectId>().Select(id => tr.GetObject(id, OpenMode.ForRead)).OfType<RasterImage>().Single();
+                DBDictionary dict = (DBDictionary)tr.GetObject(RasterImageDef.GetImageDictionary(db), OpenMode.ForRead);
+                Assert.Equal(dict.GetAt("dddd"), image.ImageDefId);
+                Assert.Equal("d:\\a.jpg", ((RasterImageDef)tr.GetObject(image.ImageDefId, OpenMode.ForRead)).SourceFileName);
+            }
+        }
+
         // Every drawing found under the folder (sub-folders too) goes through the operation and is saved.
         [Fact]
         public void BatchOverFolder()

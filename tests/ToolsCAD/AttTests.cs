@@ -45,8 +45,8 @@ namespace PELRADOR.Tests.ToolsCAD
             Assert.Equal("0,5,0", Val(AttDef(dwg, "NAME"), "pos"));
         }
 
-        // A window over the block turns its visible attributes into text of their own colour and paints the
-        // attributes and the block in the configured AttTransTextColor.
+        // A window over the block turns its visible attributes into text of their own colour and style and paints
+        // the attributes and the block in the configured AttTransTextColor.
         [Fact]
         public void AttTranTextUsesConfiguredColour()
         {
@@ -54,13 +54,14 @@ namespace PELRADOR.Tests.ToolsCAD
             ConfigInfo.AttTransTextColor = 5;
             try
             {
-                Document doc = Open(Tag);
+                Document doc = Open(Tag.Select(l => l.Replace("color=1", "color=1 style=HZ")).ToArray());
                 Input("90,90", "120,120");
                 new AttTranText().ToAttTranText();
 
                 string[] dwg = Saved(doc);
                 string text = Of(dwg, "TEXT").Single(l => Val(l, "text") == "7");
                 Assert.Equal("1", Val(text, "color"));
+                Assert.Equal("HZ", Val(text, "style"));
                 Assert.Equal("100,102,0", Val(text, "pos"));
                 Assert.Equal("1", Val(Obj(dwg, "A1"), "invisible"));
                 Assert.Equal("5", Val(Obj(dwg, "A1"), "color"));

@@ -12,7 +12,7 @@ namespace PELRADOR.Tests.ToolsCAD
     public class TextTests
     {
         // A picked text is widened by the drag over its width; the C window takes paragraph text too, which keeps its
-        // height and carries one width code however often it is narrowed.
+        // height and carries one width code however often it is narrowed, its factor the frame's narrowing.
         [Fact]
         public void RarAttOrTextScalesWidth()
         {
@@ -33,6 +33,7 @@ namespace PELRADOR.Tests.ToolsCAD
             Assert.StartsWith("\\W", contents);
             Assert.EndsWith(";WXYZ", contents);
             Assert.Single(contents.Split(';'), s => s.Contains("\\W"));
+            Assert.Equal(Num(mtext, "width") / 10, double.Parse(contents.Substring(2, contents.IndexOf(';') - 2)), 9);
         }
 
         // Every text in model space takes the chosen style, whose height, width factor and fonts come from the

@@ -87,8 +87,10 @@ namespace Autodesk.AutoCAD.DatabaseServices
         internal Vector2d Size { get; private set; }
         public void Load()
         {
-            if (!System.IO.File.Exists(SourceFileName)) throw new InvalidOperationException("eFileNotFound: " + SourceFileName);
-            try { using (var img = System.Drawing.Image.FromFile(SourceFileName)) Size = new Vector2d(img.Width, img.Height); }
+            // A Windows path (d:\a.jpg) is read with the machine's separator, below the current folder here.
+            string path = SourceFileName.Replace('\\', System.IO.Path.DirectorySeparatorChar);
+            if (!System.IO.File.Exists(path)) throw new InvalidOperationException("eFileNotFound: " + SourceFileName);
+            try { using (var img = System.Drawing.Image.FromFile(path)) Size = new Vector2d(img.Width, img.Height); }
             catch (Exception) { Size = new Vector2d(1, 1); }
         }
         public static ObjectId GetImageDictionary(Database database)
