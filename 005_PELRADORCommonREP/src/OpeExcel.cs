@@ -161,7 +161,7 @@ namespace PELRADOR.Common.REP
             if (dlg.ShowDialog() != DialogResult.OK) return null;
             string path = dlg.FileName;
             // Only the first worksheet is read; see GetMExcel.
-            DataTable dtRe = GetMExcel(path).DtData;
+            DataTable dtRe = GetMExcel(path)?.DtData;
             return dtRe;
         }
 

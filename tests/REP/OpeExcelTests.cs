@@ -97,7 +97,8 @@ namespace PELRADOR.Tests.REP
             Assert.Equal(new[] { "Qty", "Name" }, dt.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
         }
 
-        // A file that cannot be read: the message box shows the error as its text under the caption "读取Excel出错".
+        // A file that cannot be read: the message box shows the error as its text under the caption "读取Excel出错";
+        // a picked file that is not a workbook gives no table.
         [Fact]
         public void ReadErrorShownAsMessageText()
         {
@@ -108,6 +109,14 @@ namespace PELRADOR.Tests.REP
                 string m = Assert.Single(d.Messages);
                 Assert.StartsWith("读取Excel出错|", m);
                 Assert.Contains("none.xls", m);
+            }
+            string text = Path.Combine(Dialogs.Folder(), "notes.txt");
+            File.WriteAllText(text, "not a workbook");
+            using (Dialogs d = new Dialogs())
+            {
+                d.Files.Enqueue(text);
+                Assert.Null(new OpeExcel().GetDtExcel());
+                Assert.StartsWith("读取Excel出错|", Assert.Single(d.Messages));
             }
         }
 

@@ -213,7 +213,7 @@ namespace PELRADOR.Tests.UC
 
         // Export to Excel, change the grid, import the workbook back: rows only in the workbook are added,
         // changed rows are updated, rows only in the grid are deleted (kept, IsDelRow off). Empty keys fall back
-        // to the first column.
+        // to the first column. A file that is not a workbook is reported and leaves the grid as it is.
         [Fact]
         public void ExportAndImportExcelColoursChanges()
         {
@@ -246,6 +246,12 @@ namespace PELRADOR.Tests.UC
                     Assert.True(expected == row.DefaultCellStyle.BackColor.ToArgb(), code);
                 }
                 Assert.Equal(4, dg["FQty", 1].Value);
+
+                File.WriteAllText(ui.FilePath, "not a workbook");
+                ui.Messages.Clear();
+                ui.Run(() => Ui.Click(b, "tsbExcelIn"));
+                Assert.Single(ui.Messages);
+                Assert.Equal(4, dg.Rows.Count);
             }
         }
     }

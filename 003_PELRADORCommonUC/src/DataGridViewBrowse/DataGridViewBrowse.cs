@@ -1265,7 +1265,7 @@ namespace PELRADOR.Common.UC.DataGridViewBrowse
                 return null;
             }
             string fileName = openFileDialog.FileName;
-            return opeExcel.GetMExcel(fileName).DtData;
+            return opeExcel.GetMExcel(fileName)?.DtData;
         }
 
         private void OutExcel()
