@@ -311,14 +311,12 @@ namespace CADBatchPrint
                     #region 批量创建plt文件
                     if (PlotFilePath != null)
                     {
-                        // Takes the drawing name from its last backslash to just before the
-                        // 4-character extension, e.g. "C:\d\A1.dwg" gives "\A1", so the file
-                        // becomes PlotFilePath + "\A1.plt". The start index comes from docName but
-                        // the length from doc.Name, so both must have the same path.
-                        string fileName = PlotFilePath + doc.Name.Substring(docName.LastIndexOf('\\'),doc.Name.Length - 4 - docName.LastIndexOf('\\'))+ ".plt" ;
+                        // The file is named after the drawing, e.g. "C:\d\A1.dwg" gives
+                        // PlotFilePath + "\A1.plt".
+                        string fileName = PlotFilePath + "\\" + Path.GetFileNameWithoutExtension(doc.Name) + ".plt" ;
                         if (currentDeviceName.ToUpper().Contains("PDF"))
                         { 
-                            fileName = PlotFilePath + doc.Name.Substring(docName.LastIndexOf('\\'), doc.Name.Length - 4 - docName.LastIndexOf('\\')) + ".pdf";
+                            fileName = PlotFilePath + "\\" + Path.GetFileNameWithoutExtension(doc.Name) + ".pdf";
 
                         }
                         // An existing output file is deleted up front so the overwrite prompt
@@ -349,9 +347,9 @@ namespace CADBatchPrint
                     sb.Append("            " + trueMediaName + "\r\n");
                 }
                 #endregion
-                // This replaces sb, so the media-error text appended just above never reaches the
-                // caller.
-                sb = new StringBuilder("√ ******** " + Path.GetFileNameWithoutExtension(doc.Name) + "\t\t\t" + doc.Database.Filename + "\r\n\r\n\t\t打印完成\r\n\r\n");
+                // Only a sent script is reported as done; otherwise sb keeps the media-error text.
+                if (isPrint)
+                    sb = new StringBuilder("√ ******** " + Path.GetFileNameWithoutExtension(doc.Name) + "\t\t\t" + doc.Database.Filename + "\r\n\r\n\t\t打印完成\r\n\r\n");
             }
             catch (System.Exception ex)
             {
@@ -460,7 +458,8 @@ namespace CADBatchPrint
                     sb.Append("            " + trueMediaName + "\r\n");
                 }
                 #endregion
-                sb = new StringBuilder("√ ******** " + Path.GetFileNameWithoutExtension(doc.Name) + "\t\t\t" + doc.Database.Filename + "\r\n\r\n\t\t打印完成\r\n\r\n");
+                if (trueMediaName.Equals(string.Empty))
+                    sb = new StringBuilder("√ ******** " + Path.GetFileNameWithoutExtension(doc.Name) + "\t\t\t" + doc.Database.Filename + "\r\n\r\n\t\t打印完成\r\n\r\n");
             }
             catch (System.Exception ex)
             {

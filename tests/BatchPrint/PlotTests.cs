@@ -16,12 +16,11 @@ namespace PELRADOR.Tests.BatchPrint
 {
     public class PlotTests
     {
-        // A folder for drawings and plots, named the Windows way the form's checks expect (MONO_IOMAP maps it).
-        static string Folder(out string win)
+        // A folder for drawings and plots.
+        static string Folder()
         {
             string dir = Path.Combine(Path.GetTempPath(), "bpr_" + Path.GetRandomFileName());
             Directory.CreateDirectory(Path.Combine(dir, "out"));
-            win = dir.Replace('/', '\\');
             return dir;
         }
 
@@ -82,21 +81,26 @@ namespace PELRADOR.Tests.BatchPrint
             return texts;
         }
 
-        // Print, run the queued command lines (what the host does when idle) and wait for the form's timer to
-        // close it; gives the command-line output and the report.
+        // Typed input that gives no line: it ends when the event is set (or after 20 s).
+        class NoLine : TextReader
+        {
+            public readonly ManualResetEvent End = new ManualResetEvent(false);
+            public override string ReadLine() { End.WaitOne(20000); return null; }
+        }
+
+        // Print in the open form while the host waits for a typed line; the input ends once the form's timer has
+        // closed the form. Gives the command-line output and the report.
         static string Print(frmPlot f, out string report)
         {
+            NoLine input = new NoLine();
+            f.FormClosed += (s, e) => input.End.Set();
+            CommandLine.Input = input;
+            f.BeginInvoke((MethodInvoker)Get<Button>(f, "btnPrint").PerformClick);
             TextWriter console = Console.Out;
             StringWriter output = new StringWriter();
             Console.SetOut(output);
-            try
-            {
-                Assert.Empty(Boxes(Get<Button>(f, "btnPrint").PerformClick));
-                CommandLine.RunQueued();
-            }
+            try { Assert.Empty(Boxes(CommandLine.Run)); }
             finally { Console.SetOut(console); }
-            DateTime end = DateTime.Now.AddSeconds(20);
-            while (f.Visible && DateTime.Now < end) { Application.DoEvents(); Thread.Sleep(20); }
             Assert.False(f.Visible);
             FrmLongInfo info = Application.OpenForms.OfType<FrmLongInfo>().Last();
             report = info.Controls.OfType<TextBox>().Single().Text;
@@ -104,15 +108,17 @@ namespace PELRADOR.Tests.BatchPrint
             return output.ToString();
         }
 
-        // The form lists the stand-in's devices, media and style sheets; each drawing in the list is opened,
-        // plotted by extents to a file in the chosen folder on the media its extents fit (A3, A4), saved and closed.
+        // The form lists the stand-in's devices, media and style sheets; each drawing in the list (paths as the
+        // file dialog gives them) is opened, plotted by extents to a file in the chosen folder on the media its
+        // extents fit (A3, A4), saved and closed; one that no media holds is reported so.
         [Fact]
         public void DrawingFilesPlottedOnFittingMedia()
         {
-            string win, dir = Folder(out win);
+            string dir = Folder();
             File.WriteAllText(Path.Combine(dir, "a.dwg"), "LINE start=0,0 end=400,280\n");
             File.WriteAllText(Path.Combine(dir, "b.dwg"), "LINE start=0,0 end=200,150\n");
-            frmPlot f = NewForm(null);
+            File.WriteAllText(Path.Combine(dir, "c.dwg"), "LINE start=0,0 end=5000,3000\n");
+            frmPlot f = NewForm(Path.Combine(dir, "c.dwg"));
             ComboBox devices = Get<ComboBox>(f, "cmbDevices");
             Assert.Equal(new[] { "None", "DWG To PDF.pc3", "Text Plotter.pc3" }, devices.Items.Cast<string>());
             Assert.Contains("monochrome.ctb", Get<ComboBox>(f, "comPlotTypeList").Items.Cast<string>());
@@ -124,13 +130,13 @@ namespace PELRADOR.Tests.BatchPrint
             Get<Button>(f, "btnFrameArea").PerformClick();
             Get<RadioButton>(f, "radFile").Checked = true;
             ListBox list = Get<ListBox>(f, "lstFile");
-            list.Items.Add(win + "\\a.dwg");
-            list.Items.Add(win + "\\b.dwg");
-            ChooseFolder(f, win + "\\out");
+            foreach (string n in new[] { "a", "b", "c" }) list.Items.Add(Path.Combine(dir, n + ".dwg"));
+            ChooseFolder(f, Path.Combine(dir, "out"));
             string report;
             Print(f, out report);
 
             Assert.Equal(2, report.Split(new[] { "打印完成" }, StringSplitOptions.None).Length - 1);
+            Assert.Contains("3000 x 5000,没有找到合适的图纸尺寸", report);
             string[] a = File.ReadAllLines(Path.Combine(dir, "out", "a.pdf"));
             Assert.Contains("DEVICE DWG To PDF.pc3", a);
             Assert.Contains("MEDIA ISO_full_bleed_A3_(420.00_x_297.00_MM) 420 x 297 mm", a);
@@ -141,12 +147,13 @@ namespace PELRADOR.Tests.BatchPrint
         }
 
         // The regions marked in the drawing (FrameData) are plotted by window on the media chosen, with the offsets
-        // typed; a first print refused for lacking a path does not plot its regions twice later; with "plot to file"
-        // off nothing is written.
+        // typed; a print refused for a drawing's path in the list, for lacking a path, then for a wrong offset, plots
+        // once corrected and does not plot its regions twice; with "plot to file" off nothing is written; media that
+        // none holds is reported.
         [Fact]
         public void MarkedRegionsPlottedByWindow()
         {
-            string win, dir = Folder(out win);
+            string dir = Folder();
             string drawing = Path.Combine(dir, "r.dwg");
             File.WriteAllText(drawing, "LWPOLYLINE closed=1 vertices=0,0;420,0;420,297;0,297\n  XDATA app=FrameData 1000=\"A3\"\n"
                 + "LWPOLYLINE closed=1 vertices=500,0;920,0;920,297;500,297\n  XDATA app=FrameData 1000=\"A3\"\n"
@@ -164,12 +171,17 @@ namespace PELRADOR.Tests.BatchPrint
             frmPlot f = regions();
             Assert.Equal(new[] { "(0,0,0) (420,297,0)", "(500,0,0) (920,297,0)" }, Get<ListBox>(f, "lstFile").Items.Cast<string>());
             Get<CheckBox>(f, "chkCenter").Checked = false;
-            Get<TextBox>(f, "txtXOffset").Text = "5";
+            Get<TextBox>(f, "txtXOffset").Text = "abc";
+            Get<ListBox>(f, "lstFile").Items.Add(drawing);
+            Assert.Equal(new[] { "选择文件操作和当前文件操作，一次只能选择一种执行,请移除路径格式的行数据" }, Boxes(Get<Button>(f, "btnPrint").PerformClick));
+            Get<ListBox>(f, "lstFile").Items.Remove(drawing);
 
             Get<CheckBox>(f, "chkPlotToFile").Checked = true;
             Assert.Equal(new[] { "请选择打印文件路径！" }, Boxes(Get<Button>(f, "btnPrint").PerformClick));
 
-            ChooseFolder(f, win + "\\out");
+            ChooseFolder(f, Path.Combine(dir, "out"));
+            Assert.Equal(new[] { "X和Y偏移量必须是数字！" }, Boxes(Get<Button>(f, "btnPrint").PerformClick));
+            Get<TextBox>(f, "txtXOffset").Text = "5";
             string report, output = Print(f, out report);
 
             Assert.Equal(2, output.Split(new[] { "Plot written to" }, StringSplitOptions.None).Length - 1);
@@ -181,11 +193,16 @@ namespace PELRADOR.Tests.BatchPrint
             Assert.DoesNotContain(File.ReadAllLines(Path.Combine(dir, "out", "(0,0,0) (420,297,0).plt")), l => l.StartsWith("ENTITY CIRCLE"));
 
             f = regions();
-            ChooseFolder(f, win + "\\out2");
+            ChooseFolder(f, Path.Combine(dir, "out2"));
             Get<CheckBox>(f, "chkPlotToFile").Checked = false;
             output = Print(f, out report);
             Assert.Equal(2, output.Split(new[] { "(no file written)" }, StringSplitOptions.None).Length - 1);
             Assert.False(Directory.Exists(Path.Combine(dir, "out2")));
+
+            f = regions();
+            Get<CheckBox>(f, "chkAutoSelFrame").Checked = true;
+            Print(f, out report);
+            Assert.Contains("297 x 920,没有找到合适的图纸尺寸", report);
         }
     }
 }

@@ -87,18 +87,18 @@ namespace CADBatchPrint.UI
         private void btnPrint_Click(object sender, EventArgs e)
         {
             this.pu.Files.Clear();
-            // Every list entry must match the current mode. File paths contain a backslash, and
-            // picked regions are stored as two Point3d strings, which contain none.
+            // Every list entry must match the current mode. File paths contain the folder separator,
+            // and picked regions are stored as two Point3d strings, which contain none.
             for (int i = 0; i < this.lstFile.Items.Count; i++)
             {
                 //选择文件打开时，内容格式不正确提示
-                if (iType == 0 && !lstFile.Items[i].ToString().Contains("\\"))
+                if (iType == 0 && !lstFile.Items[i].ToString().Contains(System.IO.Path.DirectorySeparatorChar.ToString()))
                 {
                     ShowMgr.SInfor("选择文件操作和当前文件操作，一次只能选择一种执行,请移除坐标点格式的行数据");
                     return;
                 }
                 //坐标打印时，格式不正，提示
-                if (iType == 1 && lstFile.Items[i].ToString().Contains("\\"))
+                if (iType == 1 && lstFile.Items[i].ToString().Contains(System.IO.Path.DirectorySeparatorChar.ToString()))
                 {
                     ShowMgr.SInfor("选择文件操作和当前文件操作，一次只能选择一种执行,请移除路径格式的行数据");
                     return;
@@ -116,10 +116,6 @@ namespace CADBatchPrint.UI
                 MessageBox.Show("请选择打印文件路径！", "Plot", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-
-            //禁用相关按钮
-            this.btnPrint.Enabled = false;
-            this.btnFileSelect.Enabled = false;
 
             // Offsets must be one to four digits, so only 0 to 9999 are accepted, with no sign or
             // decimal point. \Z also allows one trailing newline.
@@ -140,6 +136,10 @@ namespace CADBatchPrint.UI
                 MessageBox.Show("没有需要打印的文件！", "Plot", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
+
+            //禁用相关按钮
+            this.btnPrint.Enabled = false;
+            this.btnFileSelect.Enabled = false;
             
             // After the regex check, only digit strings reach double.Parse here.
             pu.XOffset = double.Parse(x);

@@ -26,9 +26,11 @@ namespace Autodesk.AutoCAD.ApplicationServices
         public static TextReader Input
         {
             get { return input; }
-            set { input = value; queue.Clear(); }
+            set { input = value; queue.Clear(); pending = null; }
         }
         static TextReader input = Console.In;
+        // A read of Input still waiting for its line (started while a modeless form was open).
+        static Task<string> pending;
 
         /// <summary>The commands by name (any case): built-ins and those of loaded assemblies.</summary>
         internal static readonly Dictionary<string, Action<Document>> Commands = new Dictionary<string, Action<Document>>(StringComparer.OrdinalIgnoreCase);
@@ -92,12 +94,19 @@ namespace Autodesk.AutoCAD.ApplicationServices
                 return first.Value;
             }
             if (queuedOnly) return null;
-            if (System.Windows.Forms.Application.OpenForms.Count == 0) return Input.ReadLine();
-            // A modeless form is open: keep its messages flowing while the line is awaited.
+            if (pending == null && System.Windows.Forms.Application.OpenForms.Count == 0) return Input.ReadLine();
+            // A modeless form is open: keep its messages flowing while the line is awaited. Text it queues meanwhile
+            // comes first when no command runs (the command line is idle); the read stays pending for the next line.
             TextReader input = Input;
-            Task<string> t = Task.Run(() => input.ReadLine());
-            while (!t.Wait(20)) System.Windows.Forms.Application.DoEvents();
-            return t.Result;
+            if (pending == null) pending = Task.Run(() => input.ReadLine());
+            while (!pending.Wait(20))
+            {
+                System.Windows.Forms.Application.DoEvents();
+                if ((queue.Count > 0 && !Busy) || pending == null) return NextLine(queuedOnly, out from);
+            }
+            string line = pending.Result;
+            pending = null;
+            return line;
         }
 
         /// <summary>
