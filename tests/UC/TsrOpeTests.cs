@@ -63,8 +63,8 @@ namespace PELRADOR.Tests.UC
             }
         }
 
-        // frmReplace replaces text in the selected cells; frmMultiEdit writes one value into them. Both turn on
-        // Save.
+        // frmReplace replaces text in the selected cells of a bound grid (their column's type, not the cell's, which
+        // Mono gives as Object); frmMultiEdit writes one value into them. Both turn on Save.
         [Fact]
         public void ReplaceAndMultiEditSelectedCells()
         {
@@ -74,9 +74,6 @@ namespace PELRADOR.Tests.UC
                 new object[] { "A-002", "螺母", "A", 4, 1.25, 0.0 }), out dgv, out host);
             using (host)
             {
-                // Mono's cells report Object as their ValueType; .NET gives the bound column's type.
-                foreach (DataGridViewRow row in dgv.Rows)
-                    row.Cells["FName"].ValueType = typeof(string);
                 dgv.ClearSelection();
                 dgv["FName", 0].Selected = dgv["FName", 1].Selected = true;
                 new Ui().Run(() => Ui.Click(tsr, "tsrBtnReplace"), f =>

@@ -57,7 +57,9 @@ namespace PELRADOR.Common.UC.TsrList
                     {
                         continue;
                     }
-                    if (currentCell.ValueType.Name.Equals("String"))
+                    // The owning column's type: Mono gives Object for a bound cell. A column with no
+                    // type (unbound) leaves it to the cell's.
+                    if ((currentCell.OwningColumn.ValueType ?? currentCell.ValueType).Name.Equals("String"))
                     {
                         // A null cell value counts as empty text.
                         string oldText = (currentCell.Value == null) ? string.Empty : currentCell.Value.ToString();
