@@ -554,7 +554,7 @@ namespace PELRADOR.Common.CAD
                     }
 
                     double dTempDist1 = 0, dTempDist2 = 0, dTempDist3 = 0;
-                    // The start of the shorter segment is tested for lying between the ends of the
+                    // Either end of the shorter segment is tested for lying between the ends of the
                     // longer one, with a 0.01 tolerance.
                     if (dDist > dDist1)
                     {
@@ -569,7 +569,10 @@ namespace PELRADOR.Common.CAD
                         dTempDist3 = GetDistByPtToPt(ptS2, ptE2);
                     }
 
-                    if (Math.Abs(dTempDist1 + dTempDist2 - dTempDist3) < 0.01)
+                    if (Math.Abs(dTempDist1 + dTempDist2 - dTempDist3) < 0.01 ||
+                        (dDist > dDist1
+                            ? Math.Abs(GetDistByPtToPt(ptS1, ptE2) + GetDistByPtToPt(ptE2, ptE1) - dTempDist3) < 0.01
+                            : Math.Abs(GetDistByPtToPt(ptE1, ptS2) + GetDistByPtToPt(ptE1, ptE2) - dTempDist3) < 0.01))
                     {
                         return true;
                     }
