@@ -277,6 +277,7 @@ namespace PELRADOR.Common.CAD
                             HostApplicationServices.WorkingDatabase = doc.Database; // 恢复工作数据库
                             db.SaveAs(item, DwgVersion.Current);
                         }
+                        db.Dispose();
 
 
                     }
@@ -664,7 +665,7 @@ namespace PELRADOR.Common.CAD
 
                 int index = 0;
 
-                // The side databases are not disposed in this loop.
+                // Each side database is disposed once the delegate has read it.
                 foreach (var item in files)
                 {
                     dlgWaiting.Index = ++index;
@@ -698,6 +699,7 @@ namespace PELRADOR.Common.CAD
 
                         }
                     }
+                    db.Dispose();
                 }
             }
             return rtn;
@@ -758,6 +760,7 @@ namespace PELRADOR.Common.CAD
 
                         }
                     }
+                    db.Dispose();
                 }
             }
 
@@ -825,6 +828,7 @@ namespace PELRADOR.Common.CAD
 
                         }
                     }
+                    db.Dispose();
                 }
             }
 

@@ -206,6 +206,7 @@ namespace PELRADOR.Tools.CAD
             try
             {
                 Database db = CADEntAdd.Getdb(filePathName, FileShare.Read, false);
+                using (db)
                 using (Transaction tr = db.TransactionManager.StartTransaction())
                 {
                     BlockTable bt = null;
