@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 using System.IO;
 using System.Windows.Forms;
@@ -121,7 +122,7 @@ namespace PELRADOR.Common.CAD
         {
             DocumentCollection documentManager = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager;
             // Every open document whose name matches is closed, not just the first.
-            foreach (Document document in documentManager)
+            foreach (Document document in documentManager.Cast<Document>().ToList())
             {
                 if (document.Name.ToUpper().Equals(filePath.ToUpper()))
                 {
