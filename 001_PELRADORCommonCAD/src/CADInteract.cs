@@ -999,9 +999,10 @@ namespace PELRADOR.Common.CAD
         {
             Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
 
-            // The lock is taken before prompting and is never disposed here, so it stays held
-            // after the method returns and through every recursive retry.
-            DocumentLock docLock = doc.LockDocument();
+            // The lock is taken before prompting and is released when this call returns; it stays
+            // held through every recursive retry made from inside it.
+            using (DocumentLock docLock = doc.LockDocument())
+            {
 
             ObjectId entId; Point3d pt; 
             List<System.Type> lstType = new List<Type>();
@@ -1054,6 +1055,7 @@ namespace PELRADOR.Common.CAD
             // Null means the prompt was cancelled or failed; an empty string can still come back
             // from an empty DBText or MText.
             return null;
+            }
         }
         #endregion
     }
