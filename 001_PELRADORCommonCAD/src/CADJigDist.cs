@@ -81,6 +81,7 @@ namespace PELRADOR.Common.CAD
                     mDist = 1;
                 mat = Matrix3d.Scaling(mDist, ptBase);
                 ent.TransformBy(mat);
+                mDist_old = mDist;
                 ent.RecordGraphicsModified(true);
                 draw.Geometry.Draw(ent);
             }
