@@ -70,6 +70,7 @@ namespace PELRADOR.Common.CAD
             {
                 Matrix3d mat = Matrix3d.Rotation(mAngle - mAngle_old, Vector3d.ZAxis, ptBase);
                 ent.TransformBy(mat);
+                mAngle_old = mAngle;
                 ent.RecordGraphicsModified(true);
                 draw.Geometry.Draw(ent);
             }
