@@ -66,6 +66,7 @@ namespace PELRADOR.Common.CAD
                     ent.RecordGraphicsModified(true);
                     draw.Geometry.Draw(ent);
                 }
+                mAngle_old = mAngle;
             }
             catch (System.Exception e)
             {

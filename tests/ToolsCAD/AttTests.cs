@@ -45,6 +45,20 @@ namespace PELRADOR.Tests.ToolsCAD
             Assert.Equal("0,5,0", Val(AttDef(dwg, "NAME"), "pos"));
         }
 
+        // R after the move turns the moved attribute by the typed 90 degrees about the target point, and its
+        // definition the same way about that point in the block: 110,112 about 111,113 goes to 112,112.
+        [Fact]
+        public void MoveAttRotatesByTypedAngle()
+        {
+            Document doc = Open(Tag);
+            Input("B", "101,103", "101,103", "R", "111,113", "90");
+            new MoveAtt().ToMoveAtt();
+
+            string[] dwg = Saved(doc);
+            Assert.Equal(new[] { "112,112,0", "90" }, new[] { Val(Obj(dwg, "A1"), "pos"), Val(Obj(dwg, "A1"), "rot") });
+            Assert.Equal(new[] { "12,12,0", "90" }, new[] { Val(AttDef(dwg, "NO"), "pos"), Val(AttDef(dwg, "NO"), "rot") });
+        }
+
         // A window over the block turns its visible attributes into text of their own colour and style and paints
         // the attributes and the block in the configured AttTransTextColor.
         [Fact]
