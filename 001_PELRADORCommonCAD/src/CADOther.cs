@@ -69,9 +69,8 @@ namespace PELRADOR.Common.CAD
                         db.SaveAs(db.Filename, DwgVersion.AC1021);
 
                     }
-                    doc.CloseAndSave(db.Filename);
+                    doc.CloseAndDiscard();
                     doc.Dispose();
-                    db.Dispose();
                 }
 
             }
