@@ -38,10 +38,11 @@ namespace PELRADOR.Common.CAD
                     }
                     AcadDocument cadDoc = cadApp.ActiveDocument;
                     cadDoc.SetVariable("Filedia", 0);
-                    cadDoc.SendCommand("netload\n" + System.Windows.Forms.Application.StartupPath + "\\" + dllName + "\n");
+                    cadDoc.SendCommand("netload\n\"" + System.Windows.Forms.Application.StartupPath + "\\" + dllName + "\"\n");
                     cadDoc.SetVariable("Filedia", 1);
                     cadDoc.SendCommand(ESC);
-                    cadDoc.Utility.Prompt(strInfo);
+                    if (!string.IsNullOrEmpty(strInfo))
+                        cadDoc.SendCommand(strInfo.EndsWith("\n") ? strInfo : strInfo + "\n");
                     return cadDoc;
 
                 }

@@ -51,7 +51,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
             Commands["FILEDIA"] = d => SetVariableCommand(d, "FILEDIA");
             Commands["QSAVE"] = QSave;
             Commands["CLOSE"] = d => Docs.Close(d);
-            Commands["NETLOAD"] = d => { string p = ReadAnswer("Assembly file name: "); if (p != null) Load(p); };
+            Commands["NETLOAD"] = d => { string p = ReadAnswer("Assembly file name: "); if (p != null) Load(p.Trim('"')); };
             Commands["-PLOT"] = d => new Plotter(d).Run();
             AppDomain.CurrentDomain.AssemblyResolve += (s, e) =>
             {
