@@ -33,7 +33,7 @@ namespace PELRADOR.Common.CAD
                         // FILEDIA 0 makes NETLOAD read the path from the command line instead of
                         // opening a file dialog; it is set back to 1 afterwards.
                         cadDoc.SendCommand("filedia\n0\n");
-                        cadDoc.SendCommand("netload\n" + System.Windows.Forms.Application.StartupPath + "\\" + dllName + "\n");
+                        cadDoc.SendCommand("netload\n\"" + System.Windows.Forms.Application.StartupPath + "\\" + dllName + "\"\n");
                         cadDoc.SendCommand("filedia\n1\n");
                         break;
                     }
@@ -47,7 +47,8 @@ namespace PELRADOR.Common.CAD
                         }
                     }
                 }
-                cadDoc.Utility.Prompt(strInfo);
+                if (!string.IsNullOrEmpty(strInfo))
+                    cadDoc.SendCommand(strInfo.EndsWith("\n") ? strInfo : strInfo + "\n");
             }
             catch (Exception e)
             {
@@ -79,7 +80,7 @@ namespace PELRADOR.Common.CAD
                         // start, including ones already sent.
                         for (int k = 0; k < lstDllName.Count;k++ )
                         {
-                            cadDoc.SendCommand("netload\n" + System.Windows.Forms.Application.StartupPath + "\\" + lstDllName[k] + "\n");
+                            cadDoc.SendCommand("netload\n\"" + System.Windows.Forms.Application.StartupPath + "\\" + lstDllName[k] + "\"\n");
                         }
                         cadDoc.SendCommand("filedia\n1\n");
                         break;
@@ -92,7 +93,8 @@ namespace PELRADOR.Common.CAD
                         }
                     }
                 }
-                cadDoc.Utility.Prompt(strInfo);
+                if (!string.IsNullOrEmpty(strInfo))
+                    cadDoc.SendCommand(strInfo.EndsWith("\n") ? strInfo : strInfo + "\n");
             }
             catch (Exception e)
             {
@@ -115,7 +117,7 @@ namespace PELRADOR.Common.CAD
                 // No retry here, so this fails if the application is not ready to take commands
                 // yet.
                 cadDoc.SendCommand("filedia\n0\n");
-                cadDoc.SendCommand("netload\n" + System.Windows.Forms.Application.StartupPath + "\\" + dllName + "\n");
+                cadDoc.SendCommand("netload\n\"" + System.Windows.Forms.Application.StartupPath + "\\" + dllName + "\"\n");
                 cadDoc.SendCommand("filedia\n1\n");
                 return cadDoc;
             }
