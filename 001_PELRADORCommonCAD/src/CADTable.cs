@@ -272,17 +272,18 @@ namespace PELRADOR.Common.CAD
                 {
                     Polyline pline = curve as Polyline;
                     // Each polyline segment is tested like a line; a closing segment of a closed
-                    // polyline is not visited.
-                    for (int j = 0; j < pline.NumberOfVertices - 1; j++)
+                    // polyline is visited too.
+                    for (int j = 0; j < (pline.Closed ? pline.NumberOfVertices : pline.NumberOfVertices - 1); j++)
                     {
-                        if (System.Math.Abs(pline.GetPoint3dAt(j).X - pline.GetPoint3dAt(j + 1).X) < _dist)
+                        int k = (j + 1) % pline.NumberOfVertices;
+                        if (System.Math.Abs(pline.GetPoint3dAt(j).X - pline.GetPoint3dAt(k).X) < _dist)
                         {
                             if (!lstX.Contains(pline.GetPoint3dAt(j).X))
                             {
                                 lstX.Add(pline.GetPoint3dAt(j).X);
                             }
                         }
-                        else if (System.Math.Abs(pline.GetPoint3dAt(j).Y - pline.GetPoint3dAt(j + 1).Y) < _dist)
+                        else if (System.Math.Abs(pline.GetPoint3dAt(j).Y - pline.GetPoint3dAt(k).Y) < _dist)
                         {
                             if (!lstY.Contains(pline.GetPoint3dAt(j).Y))
                             {

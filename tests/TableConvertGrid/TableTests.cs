@@ -132,6 +132,18 @@ namespace PELRADOR.Tests.TableConvertGrid
             }
         }
 
+        // A table whose border is one closed polyline keeps its first column: the closing side is a column line too.
+        [Fact]
+        public void TableWithClosedPolylineBorder()
+        {
+            string path = Path.Combine(Folder(), "t.dwg");
+            File.WriteAllText(path, "LWPOLYLINE closed=1 vertices=0,0;60,0;60,20;0,20\nLINE start=0,10 end=60,10\n"
+                + "LINE start=20,0 end=20,20\n" + Drawing.Substring(Drawing.IndexOf("TEXT")));
+            Form f = OpenTable(AcApp.DocumentManager.Open(path, false));
+            Assert.Equal(new[] { new[] { "A", "B" }, new[] { "C", "D" } }, Cells(Grid(f)));
+            f.Close();
+        }
+
         // 009 on its own (a WinExe): Program.Main shows FrmTableData and returns when it is closed.
         [Fact]
         public void ProgramStartsTableWindow()
