@@ -157,6 +157,14 @@ namespace PELRADOR.Common.CAD
                     ms.UpgradeOpen();
                     ms.TextStyleId = temp;
                 }
+                else if (obj is BlockReference)
+                {
+                    foreach (ObjectId attId in (obj as BlockReference).AttributeCollection)
+                    {
+                        AttributeReference attRef = tr.GetObject(attId, OpenMode.ForWrite) as AttributeReference;
+                        attRef.TextStyleId = temp;
+                    }
+                }
             }
         }
 
