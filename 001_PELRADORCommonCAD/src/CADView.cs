@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 
 using Autodesk.AutoCAD.Runtime;
 using Autodesk.AutoCAD.DatabaseServices;
@@ -128,7 +129,7 @@ namespace PELRADOR.Common.CAD
             }
         }
 
-        [CommandMethod("SetSelEnt")]
+        [CommandMethod("SetSelEnt", CommandFlags.UsePickSet | CommandFlags.Redraw)]
         public static void SelectEnt()
         {
             SetSelEnt(lstEntCopy);
@@ -166,10 +167,10 @@ namespace PELRADOR.Common.CAD
         {
             char ch = (char)3;
             // Builds ZOOM Window with the lower-left corner then the upper-right corner. ToString
-            // uses the current culture, so a comma decimal separator would clash with the ","
+            // uses the invariant culture, so the decimal separator never clashes with the ","
             // between coordinates.
-            var strCmd = ch + "ZOOM\nW\n" + min_2d.X.ToString() + "," + min_2d.Y.ToString() + "\n"
-                + max_2d.X.ToString() + "," + max_2d.Y.ToString() + "\n";
+            var strCmd = ch + "ZOOM\nW\n" + min_2d.X.ToString(CultureInfo.InvariantCulture) + "," + min_2d.Y.ToString(CultureInfo.InvariantCulture) + "\n"
+                + max_2d.X.ToString(CultureInfo.InvariantCulture) + "," + max_2d.Y.ToString(CultureInfo.InvariantCulture) + "\n";
 
             ed.Document.SendStringToExecute(strCmd, true, false, false);
         }

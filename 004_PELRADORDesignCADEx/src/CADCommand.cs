@@ -347,7 +347,7 @@ namespace PELRADOR.Design.CADEx
 
         }
 
-        [CommandMethod("SSET")]
+        [CommandMethod("SSET", CommandFlags.UsePickSet | CommandFlags.Redraw)]
         public void SSetSelect()
         {
             new PELRADOR.Tools.CAD.SSetSelect().ToSSetSelect();

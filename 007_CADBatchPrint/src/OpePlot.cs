@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
@@ -301,9 +302,9 @@ namespace CADBatchPrint
                     b.Append("N\n");
                     b.Append("E\n");
                     b.Append("F\n");
-                    // Offsets go through ToString() with the current culture; a decimal comma
-                    // would produce text like "1,5,0" and break the x,y answer.
-                    b.Append((_centered ? "C" : _xOffset.ToString() + "," + _yOffset.ToString()) + "\n");
+                    // Offsets are written in the invariant culture, so a decimal comma never breaks
+                    // the x,y answer.
+                    b.Append((_centered ? "C" : _xOffset.ToString(CultureInfo.InvariantCulture) + "," + _yOffset.ToString(CultureInfo.InvariantCulture)) + "\n");
                     b.Append("Y\n");
                     b.Append(_plotType + "\n" );
                     b.Append("Y\n");
@@ -413,7 +414,7 @@ namespace CADBatchPrint
                         b.Append(x1 + "," + y1 + "\n");
 
                         b.Append("F\n");
-                        b.Append((_centered ? "C" : _xOffset.ToString() + "," + _yOffset.ToString()) + "\n");
+                        b.Append((_centered ? "C" : _xOffset.ToString(CultureInfo.InvariantCulture) + "," + _yOffset.ToString(CultureInfo.InvariantCulture)) + "\n");
                         b.Append("Y\n");
                         b.Append(_plotType + "\n");
                         b.Append("Y\n");

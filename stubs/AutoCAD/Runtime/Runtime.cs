@@ -5,7 +5,7 @@ using System;
 namespace Autodesk.AutoCAD.Runtime
 {
     [Flags]
-    public enum CommandFlags { Modal = 0, UsePickSet = 2, Session = 0x200000 }
+    public enum CommandFlags { Modal = 0, UsePickSet = 2, Redraw = 4, Session = 0x200000 }
 
     [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
     public class CommandMethodAttribute : Attribute
