@@ -108,25 +108,37 @@ namespace PELRADOR.Tools.FonRep
                     // the report.
                     Database dwg = Getdb(item, FileShare.ReadWrite, false);
                     if (dwg == null) continue;
-                    // The active document is locked even though another database is edited,
-                    // because changes from the session context need a document lock.
-                    using (DocumentLock dLock = dwgDoc.LockDocument())
+                    try
                     {
-                        // CheckFonts works on this side database, so it becomes the working
-                        // database only while the check runs and then goes back to the active
-                        // drawing's database.
-                        HostApplicationServices.WorkingDatabase = dwg;
-                        string strFontRt = CADFonts.CheckFonts(dwg, cfont);
-                        if (!strFontRt.Equals(""))
+                        // The active document is locked even though another database is edited,
+                        // because changes from the session context need a document lock.
+                        using (DocumentLock dLock = dwgDoc.LockDocument())
                         {
-                            sRt.Append(strFontRt);
+                            // CheckFonts works on this side database, so it becomes the working
+                            // database only while the check runs and then goes back to the active
+                            // drawing's database.
+                            HostApplicationServices.WorkingDatabase = dwg;
+                            try
+                            {
+                                string strFontRt = CADFonts.CheckFonts(dwg, cfont);
+                                if (!strFontRt.Equals(""))
+                                {
+                                    sRt.Append(strFontRt);
+                                }
+                            }
+                            finally
+                            {
+                                HostApplicationServices.WorkingDatabase = dwgDoc.Database;
+                            }
                         }
-                        HostApplicationServices.WorkingDatabase = dwgDoc.Database;
+                        // Every drawing that was read is written back in the AC1021 format, even when
+                        // nothing changed, so drawings in other formats end up in AC1021.
+                        dwg.SaveAs(dwg.Filename, DwgVersion.AC1021);
                     }
-                    // Every drawing that was read is written back in the AC1021 format, even when
-                    // nothing changed, so drawings in other formats end up in AC1021.
-                    dwg.SaveAs(dwg.Filename, DwgVersion.AC1021);
-                    dwg.Dispose();
+                    finally
+                    {
+                        dwg.Dispose();
+                    }
                 }
             }
             FrmLongInfo fInfo = new FrmLongInfo("字体检查替换报告", sRt.ToString());
