@@ -19,10 +19,13 @@ namespace PELRADOR.Common.CAD
             string macroName = "SampleDblblockMacro";
             string macroMod = cmd; //修改宏命令内容
             string macroId = "ID_VFSampleForDoubleChick";
-            // A macro already found by this name is kept as is, so cmd only takes effect when the
-            // macro is first created.
+            // A macro already found by this name is reused, with its command set to cmd.
             MenuMacro macro = section.FindMenuMacro(macroName);
-            if(macro==null)
+            if (macro != null)
+            {
+                macro.macro.Command = macroMod;
+            }
+            else
             {
                 MacroGroup group = section.MenuGroup.FindMacroGroup(groupName);
                 if (group == null)

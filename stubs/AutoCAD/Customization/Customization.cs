@@ -29,7 +29,7 @@ namespace Autodesk.AutoCAD.Customization
         {
             var lines = new List<string> { "MENUGROUP " + MenuGroup.Name };
             foreach (MacroGroup g in MenuGroup.MacroGroups)
-                foreach (MenuMacro m in g.Macros) lines.Add("MACRO " + g.Name + "|" + m.Name + "|" + m.ElementID + "|" + m.Command);
+                foreach (MenuMacro m in g.Macros) lines.Add("MACRO " + g.Name + "|" + m.Name + "|" + m.ElementID + "|" + m.macro.Command);
             foreach (DoubleClickAction a in MenuGroup.DoubleClickActions) lines.Add("DBLCLICK " + a.DxfName + "|" + a.DoubleClickCmd.MacroID);
             File.WriteAllLines(fileName, lines.ToArray());
             FileName = fileName;
@@ -61,12 +61,14 @@ namespace Autodesk.AutoCAD.Customization
     public class MenuMacro
     {
         public MenuMacro(MacroGroup parent, string name, string command, string tag, MacroType type)
-        { Name = name; Command = command; ElementID = tag; Type = type; parent.Macros.Add(this); }
+        { Name = name; macro = new Macro { Command = command }; ElementID = tag; Type = type; parent.Macros.Add(this); }
         internal string Name { get; private set; }
-        internal string Command { get; private set; }
+        public Macro macro { get; private set; }
         internal string ElementID { get; private set; }
         internal MacroType Type { get; private set; }
     }
+
+    public class Macro { public string Command { get; set; } }
 
     public class DoubleClickCmd { public string MacroID { get; set; } }
 
