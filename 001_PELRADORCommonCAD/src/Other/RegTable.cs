@@ -52,9 +52,9 @@ namespace PELRADOR.Common.CAD.Other
             try
             {
                 RegistryKey myreg = null;
-                // Opening for write is not needed to read and can fail without administrator
-                // rights, ending in the empty-string result.
-                myreg = Registry.LocalMachine.OpenSubKey("SOFTWARE", true);
+                // Opened read-only, since write access is not needed to read and can fail
+                // without administrator rights.
+                myreg = Registry.LocalMachine.OpenSubKey("SOFTWARE");
                 if (myreg.GetValue(name) != null)
                 {
                     temp = myreg.GetValue(name).ToString();
