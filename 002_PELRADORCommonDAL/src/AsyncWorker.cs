@@ -54,7 +54,15 @@ namespace PELRADOR.Common.DAL
 
             // 执行
             list.RemoveAt(0);
-            object value = doWork(list.ToArray());
+            object value;
+            try
+            {
+                value = doWork(list.ToArray());
+            }
+            catch (System.Exception ex)
+            {
+                value = ex;
+            }
             result.Add(value);
 
             // 设置执行结果
