@@ -96,6 +96,7 @@ namespace PELRADOR.Common.DAL {
         /// <param name="iColorDel"></param>
         public void SetAddDifDelRowsColor(DataGridView dgData, string blockPath, string attTag, int iColorAdd, int iColorUpdate, int iColorDel, bool isDelRow) {
 
+            lstDelRow.Clear();
             // AcceptChanges first marks every row Unchanged, so only the SetAdded and SetModified
             // calls below decide which rows count as added or modified.
             if (dgData.DataSource is DataTable) {
@@ -177,8 +178,8 @@ namespace PELRADOR.Common.DAL {
                 }
 
             }
-            // lstDelRow is never cleared, so calling this method again on the same instance also
-            // removes rows collected in earlier calls.
+            // lstDelRow is cleared at the start of each call, so only rows collected in this call
+            // are removed.
             if (isDelRow) {
                 for (int i = 0; i < lstDelRow.Count; i++) {
                     dgData.Rows.Remove(lstDelRow[i]);
@@ -294,6 +295,7 @@ namespace PELRADOR.Common.DAL {
                     }
                 }
             }
+            dv1.RowFilter = "";
             #endregion
         }
 
