@@ -74,14 +74,15 @@ namespace PELRADOR.Common.DAL {
                     if (!frm.TopMost) {
                         frm.TopMost = true;
                     }
-                    // The filter stays on dt1's default view after this returns, so the caller's
-                    // dt1.DefaultView remains filtered.
+                    // The filter on dt1's default view is cleared once this loop ends, so the
+                    // caller's dt1.DefaultView is not left filtered.
                     dv1.RowFilter = "[" + keyField + "] = '" + ExString.DvRowFilter(drv2[keyField].ToString()) + "'";
                     if (dv1.Count == 0) {
                         dtRetAdd.Rows.Add(drv2.Row.ItemArray);
                     }
                 }
             }
+            dv1.RowFilter = "";
             #endregion
 
         }
