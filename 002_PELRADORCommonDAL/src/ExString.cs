@@ -143,7 +143,7 @@ namespace PELRADOR.Common.DAL
             if (fileName == null || fileName.Length > 255)
                 return false;
             else
-                return System.Text.RegularExpressions.Regex.IsMatch(fileName, @"[^\s\\/:\*\?\""<>\|](\x20|[^\s\\/:\*\?\""<>\|])*[^\s\\/:\*\?\""<>\|\.]$");
+                return System.Text.RegularExpressions.Regex.IsMatch(fileName, @"^([^\s\\/:\*\?\""<>\|](\x20|[^\s\\/:\*\?\""<>\|])*)?[^\s\\/:\*\?\""<>\|\.]$");
         }
         /// <summary>
         /// 检查电子邮件
