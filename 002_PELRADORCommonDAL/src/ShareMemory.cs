@@ -188,7 +188,8 @@ namespace PELRADOR.Common.DAL
 
         protected unsafe string ReCopy(IntPtr pUnhandleData, int nDataSize)
         {
-            int hsize = nDataSize + 1024;
+            int hsize = 0;
+            while (((byte*)(void*)pUnhandleData)[hsize] != 0) ++hsize;
 
             byte* pWritePointer = (byte*)(void*)pUnhandleData;
 
