@@ -81,13 +81,14 @@ namespace PELRADOR.Common.DAL.Xml
             string colPath = "/GridConfig/Column";
             XmlNodeList colCollection = this.xmlDoc.SelectNodes(colPath);
             List<string> deleteFields = new List<string>();//需要删除的列名称
+            var columns = gridConfig.Columns ?? new List<Column>();
             // A counter equal to the column count means no match was found, so XML columns absent
             // from the given list are collected for removal.
             foreach (XmlNode col in colCollection)
             {
                 int _boolean = 0;
                 string fieldName = col.SelectSingleNode("FieldName").InnerText;
-                foreach (Column column in gridConfig.Columns)
+                foreach (Column column in columns)
                 {
                     if (column.FieldName == fieldName)
                     {
@@ -95,10 +96,17 @@ namespace PELRADOR.Common.DAL.Xml
                     }
                     _boolean++;
                 }
-                if (_boolean == gridConfig.Columns.Count)
+                if (_boolean == columns.Count)
                 {
                     deleteFields.Add(fieldName);
                 }
+            }
+            XMLGridConfigColumn columnConfig = new XMLGridConfigColumn(gridName);
+            // Columns are written into this instance's document, so the single Save below covers
+            // both common settings and columns.
+            foreach (Column column in columns)
+            {
+                columnConfig.SetColumnConfig(gridName, column, this.xmlDoc);
             }
             //删除列
             string gconfigPath = "/GridConfig";
@@ -109,13 +117,6 @@ namespace PELRADOR.Common.DAL.Xml
             {
                 XmlNode _deletenode = XMLGridConfigColumn.FindColumnNode(this.xmlDoc, field);
                 gconfigRoot.RemoveChild(_deletenode);
-            }
-            XMLGridConfigColumn columnConfig = new XMLGridConfigColumn(gridName);
-            // Columns are written into this instance's document, so the single Save below covers
-            // both common settings and columns.
-            foreach (Column column in gridConfig.Columns)
-            {
-                columnConfig.SetColumnConfig(gridName, column, this.xmlDoc);
             }
             this.xmlDoc.Save(this.fileName);
             return true;
