@@ -486,12 +486,14 @@ namespace PELRADOR.Common.UC.TsrList
         {
             if (this.dgv.SelectedRows.Count > 0) ChangeEnabled(true);
             int count = this.dgv.SelectedRows.Count;
-            // The count is taken once and index 0 is reread on each pass because removing a row
+            // The count is taken once and the same index is reread on each pass because removing a row
             // shrinks SelectedRows; the new-row placeholder is skipped rather than removed.
+            int idx = 0;
             for (int i = 0; i < count; i++)
             {
-                if (!this.dgv.SelectedRows[0].IsNewRow)
-                    this.dgv.Rows.Remove(this.dgv.SelectedRows[0]);
+                if (!this.dgv.SelectedRows[idx].IsNewRow)
+                    this.dgv.Rows.Remove(this.dgv.SelectedRows[idx]);
+                else idx++;
             }
         }
 
