@@ -90,6 +90,12 @@ namespace PELRADOR.Tests.UC
                 Assert.Single(dv);
                 ((ToolStripTextBox)Ui.Field(b, "tsTxtValue")).Text = "";
                 Assert.Equal(3, dv.Count);
+                // A numeric column is filtered by its values as text.
+                ((ToolStripComboBox)Ui.Field(b, "tsComColName")).Text = "数量";
+                ((ToolStripTextBox)Ui.Field(b, "tsTxtValue")).Text = "1";
+                Assert.Single(dv);
+                ((ToolStripTextBox)Ui.Field(b, "tsTxtValue")).Text = "";
+                Assert.Equal(3, dv.Count);
 
                 Ui.Click(b, "tsbFind");
                 frmFind find = (frmFind)Application.OpenForms[Application.OpenForms.Count - 1];

@@ -63,6 +63,28 @@ namespace PELRADOR.Tests.UC
             }
         }
 
+        // "包含" on a numeric column matches the typed number inside the values: 1 finds the quantity 10.
+        [Fact]
+        public void SearchContainsOnNumericColumn()
+        {
+            DataGridView dgv;
+            Form host;
+            TsrOpe tsr = Bind(Ui.Table(new object[] { "A-001", "螺栓", "A", 2, 3.5, 0.0 },
+                new object[] { "B-001", "垫圈", "B", 10, 0.5, 0.0 }), out dgv, out host);
+            using (host)
+            {
+                new Ui().Run(() => Ui.Click(tsr, "tsrBtnSearch"), f =>
+                {
+                    Pick(Ui.Find<ComboBox>(f, "cmbField0"), "FQty");
+                    Ui.Find<ComboBox>(f, "cmbOpe0").SelectedIndex = 5;
+                    Ui.Find<TextBox>(f, "txtValue0").Text = "1";
+                    Ui.Find<Button>(f, "btnOK").PerformClick();
+                });
+                Assert.Single(dgv.Rows);
+                Assert.Equal("B-001", dgv[0, 0].Value);
+            }
+        }
+
         // frmReplace replaces text in the selected cells of a bound grid (their column's type, not the cell's, which
         // Mono gives as Object); frmMultiEdit writes one value into them. Both turn on Save.
         [Fact]

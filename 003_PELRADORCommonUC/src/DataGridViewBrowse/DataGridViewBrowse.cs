@@ -1505,7 +1505,7 @@ namespace PELRADOR.Common.UC.DataGridViewBrowse
                     // the new one is appended, so only one such clause is present at a time.
                     dvAllData.RowFilter = dvAllData.RowFilter.Replace(filterFu, string.Empty);
                 }
-                filterFu = " and " + colName + " like '%" + filterValue + "%'";
+                filterFu = " and Convert(" + colName + ", 'System.String') like '%" + filterValue + "%'";
                 dvAllData.RowFilter = (dvAllData.RowFilter.Length == 0 ? "1=1" : dvAllData.RowFilter) + filterFu;
                 return;
             }

@@ -164,8 +164,15 @@ namespace PELRADOR.Common.UC.TsrList
                         {
                             // Non-string columns take the value unquoted, and only when IsFloat
                             // accepts it. Example: [Qty] >= 5.
-                            this.strFilter = this.strFilter + "[" + selectedItem.DataPropertyName + "] " + 
-                                ex.Value + " " + text.DvRowFilter();
+                            if (ex.Value.Equals("like"))
+                            {
+                                this.strFilter = this.strFilter + "Convert([" + selectedItem.DataPropertyName + "], 'System.String') like '%" + text.DvRowFilter() + "%'";
+                            }
+                            else
+                            {
+                                this.strFilter = this.strFilter + "[" + selectedItem.DataPropertyName + "] " + 
+                                    ex.Value + " " + text.DvRowFilter();
+                            }
                         }
                         else
                         {
