@@ -1,6 +1,7 @@
 using System;
 using Autodesk.AutoCAD.Interop;
 using Autodesk.AutoCAD.ApplicationServices;
+using PELRADOR.Common.DAL;
 
 namespace PELRADOR.Design.CADEx
 {
@@ -25,6 +26,7 @@ namespace PELRADOR.Design.CADEx
             {
                 //获取当前应用程序对象
                 acadApp = Autodesk.AutoCAD.ApplicationServices.Application.AcadApplication as AcadApplication;
+                tempPath = LoginInfo.SetupPath + "ICO\\";
 
                 //定义
                 AddToolBarDefine();
