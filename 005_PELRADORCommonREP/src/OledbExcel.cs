@@ -301,7 +301,7 @@ namespace PELRADOR.Common.REP
             OleDbConnection conn = new OleDbConnection();
             OleDbCommand command = new OleDbCommand();
             string strConn = "";
-            strConn = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + filePath + ";Extended Properties=Excel 8.0;";
+            strConn = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + filePath + ";Extended Properties='Excel 8.0;HDR=NO';";
             conn.ConnectionString = strConn;
             command.Connection = conn;
 
@@ -437,13 +437,13 @@ namespace PELRADOR.Common.REP
                     }
                     try
                     {
-                        // A row that fails to insert is skipped silently, so the success message
-                        // is returned even when some or all rows were not written.
+                        // A row that fails to insert stops the export and its error is returned
+                        // as text; earlier rows may already be written.
                         cmd.ExecuteNonQuery();
                     }
-                    catch
+                    catch (Exception ex)
                     {
-
+                        return "在Excel中插入数据失败，错误信息：" + ex.Message;
                     }
                 }
                 #endregion
@@ -482,9 +482,9 @@ namespace PELRADOR.Common.REP
                 Excel.Sheets sheets = workbook.Worksheets;
                 Excel._Worksheet worksheet = (Excel._Worksheet)sheets.get_Item(1);
                 Excel.Range range = worksheet.get_Range("A1", System.Type.Missing);
-                // The range is grown to one header row plus all grid rows; the width is taken
-                // before hidden columns are removed, so it can exceed the exported column count.
-                range = range.get_Resize(dg.RowCount + 1, dg.ColumnCount);
+                // The range is grown to one header row plus all grid rows; the width counts only
+                // visible columns, matching the exported column count.
+                range = range.get_Resize(dg.RowCount + 1, dg.Columns.GetColumnCount(DataGridViewElementStates.Visible));
                 range.HorizontalAlignment = Excel.XlVAlign.xlVAlignCenter;
                 range.Font.Size = 10;
                 // "@" is the text number format, so the values are stored as typed text and Excel
@@ -606,9 +606,8 @@ namespace PELRADOR.Common.REP
                 #region　Insert
                 strSql.Remove(0, strSql.Length);
                 strSql.Append("INSERT INTO [");
-                // Rows are inserted into sheetName while the table was created under dt.TableName;
-                // the two are the same only when the table name was empty or equal to sheetName.
-                strSql.Append(sheetName + "] ([");
+                // Rows are inserted into dt.TableName, the table created above.
+                strSql.Append(dt.TableName + "] ([");
 
                 for (int i = 0; i < columnNum; i++)
                 {
@@ -640,9 +639,9 @@ namespace PELRADOR.Common.REP
                     {
                         cmd_create.ExecuteNonQuery();
                     }
-                    catch
+                    catch (Exception ex)
                     {
-
+                        return "在Excel中插入数据失败，错误信息：" + ex.Message;
                     }
                 }
                 #endregion
@@ -724,9 +723,9 @@ namespace PELRADOR.Common.REP
                     {
                         cmd.ExecuteNonQuery();
                     }
-                    catch
+                    catch (Exception ex)
                     {
-
+                        return "在Excel中插入数据失败，错误信息：" + ex.Message;
                     }
                 }
                 #endregion
