@@ -63,13 +63,19 @@ namespace PELRADOR.Common.REP
             }
             finally
             {
-                if (MyWorkBook != null)
+                try
                 {
-                    // The workbook is saved even when WriteExcel failed, so a partly filled
-                    // template is still written to disk.
-                    MyWorkBook.Save();
+                    if (MyWorkBook != null)
+                    {
+                        // The workbook is saved even when WriteExcel failed, so a partly filled
+                        // template is still written to disk.
+                        MyWorkBook.Save();
+                    }
                 }
-                this.CloseExcel(excelApp, MyWorkBook);
+                finally
+                {
+                    this.CloseExcel(excelApp, MyWorkBook);
+                }
             }
         }
 
