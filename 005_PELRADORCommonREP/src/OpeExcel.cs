@@ -343,8 +343,8 @@ namespace PELRADOR.Common.REP
                     DataGridViewColumn item = dgv.Columns[i];
                     if (item.Visible)
                     {
-                        // This throws on a null cell value.
-                        values[colIndex++] = dgv[i, row].Value.ToString();
+                        // A null cell value is written as an empty string.
+                        values[colIndex++] = Convert.ToString(dgv[i, row].Value);
                     }
                 }
                 rowItem.ItemArray = values;

@@ -99,9 +99,8 @@ namespace PELRADOR.Common.REP
                 {
                     for (int j = range.Row; j < n + range.Row; j++)
                     {
-                        // This throws on a null cell value, and the exception ends the whole
-                        // report.
-                        string s = dgv[dicDgvCols[commentText], j - range.Row].Value.ToString();
+                        // A null cell value is written as an empty string.
+                        string s = Convert.ToString(dgv[dicDgvCols[commentText], j - range.Row].Value);
                         // "%%C" becomes the diameter sign and "|" becomes a line break.
                         if (s.Contains("%%C"))
                         {
@@ -179,13 +178,13 @@ namespace PELRADOR.Common.REP
 
         /// <summary>
         /// Returns true only when every value is empty or whitespace, and also for an empty array.
-        /// A null value throws.
+        /// A null value counts as empty.
         /// </summary>
         private static bool IsStringEmpty(object[] valueArr)
         {
             for (int i = 0; i < valueArr.Length; i++)
             {
-                if (!valueArr[i].ToString().Trim().Equals(string.Empty))
+                if (!Convert.ToString(valueArr[i]).Trim().Equals(string.Empty))
                 {
                     return false;
                 }

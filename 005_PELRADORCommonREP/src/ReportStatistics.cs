@@ -30,15 +30,14 @@ namespace PELRADOR.Common.REP
         public DataTable ReOpeDt(DataGridViewSelectedRowCollection dgRows)
         {
             // Assumes at least one row is selected and that the grid is bound to a DataView. Every
-            // table column must also exist as a grid cell with a non-null value, or ToString
-            // throws.
+            // table column must also exist as a grid cell; a null value is taken as empty.
             DataTable dt = (dgRows[0].DataGridView.DataSource as System.Data.DataView).Table.Clone();//根据dataview得到datatable
             for (int i = 0; i < dgRows.Count; i++)
             {
                 DataRow dr = dt.NewRow();
                 for (int j = 0; j < dt.Columns.Count; j++)
                 {
-                    dr[dt.Columns[j].ColumnName] = dgRows[i].Cells[dt.Columns[j].ColumnName].Value.ToString();
+                    dr[dt.Columns[j].ColumnName] = Convert.ToString(dgRows[i].Cells[dt.Columns[j].ColumnName].Value);
                 }
                 dt.Rows.Add(dr);
             }

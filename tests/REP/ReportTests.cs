@@ -56,6 +56,12 @@ namespace PELRADOR.Tests.REP
             Assert.Equal(new[] { "2", "阀", "阀-V2" }, new[] { Dialogs.Text(s, 3, 0), Dialogs.Text(s, 3, 1), Dialogs.Text(s, 3, 2) });
             Assert.Equal(CellType.String, s.GetRow(3).GetCell(0).CellType);
             Assert.Equal("D3", Assert.Single(s.GetCellComments().Keys).FormatAsString());
+            // An empty cell, and the new-row line RowCount counts with AllowUserToAddRows on, give empty text.
+            dgv = Grid(new[] { "名称", "型号" }, new object[] { null, "P9" });
+            dgv.AllowUserToAddRows = true;
+            Assert.True(DgvToExcel.OutToExcel(dgv, r1, new Dictionary<string, string>(), true, t1));
+            s = Dialogs.Read(r1).GetSheetAt(0);
+            Assert.Equal(new[] { null, "-P9", null, null }, new[] { Dialogs.Text(s, 2, 1), Dialogs.Text(s, 2, 2), Dialogs.Text(s, 3, 1), Dialogs.Text(s, 3, 2) });
 
             string t2 = Template(dir, "t2.xls", "B2", "{类别}", "C2", "{类别}", "B3", "^数量", "C3", "^数量", "A3", "No.");
             dgv = Grid(new[] { "类别", "数量" }, new object[] { "A", "1" }, new object[] { "B", "2" }, new object[] { "A", "3" });
