@@ -57,8 +57,9 @@ namespace PELRADOR.Common.REP
             DataTable newDt = dt.Clone();//预备返回的datatable
             DataView dv = dt.DefaultView;
             // The sort brings each name/type group into contiguous runs, which GetLstDt relies on.
-            // The code-length column is still DBNull here, so it does not affect the order.
-            dv.Sort = NAME + "," + TYPE + "," + CODE + ",len(" + CODE + ")," + CODE + " asc";//排序：名称、类型、KKSCODE、KKSCODE.LENGTH
+            // The code-length column is filled first, so shorter codes sort before longer ones.
+            foreach (DataRow row in dt.Rows) row["len(" + CODE + ")"] = row[CODE].ToString().Length;
+            dv.Sort = NAME + "," + TYPE + ",len(" + CODE + ")," + CODE + " asc";//排序：名称、类型、KKSCODE.LENGTH、KKSCODE
             //根据dataview得到datatable
             DataTable tableSort = dv.ToTable();
 

@@ -89,8 +89,8 @@ namespace PELRADOR.Tests.REP
             }
         }
 
-        // ReOpeDt: selected rows of one name and type become one row, their codes collapsed into runs ("A1～A3,B5"),
-        // with the count, the summed lengths and the length of the joined codes.
+        // ReOpeDt: selected rows of one name and type become one row, their codes collapsed into runs ("A1～A3,B5";
+        // shorter codes first, so C7..C10 is one run), with the count, the summed lengths and the length of the joined codes.
         [Fact]
         public void CodeRunsCollapsed()
         {
@@ -101,13 +101,16 @@ namespace PELRADOR.Tests.REP
             dt.Rows.Add("泵", "P", "B5", "1");
             dt.Rows.Add("泵", "P", "A2", "3");
             dt.Rows.Add("阀", "V", "C7", "");
+            dt.Rows.Add("阀", "V", "C10", "");
+            dt.Rows.Add("阀", "V", "C8", "");
+            dt.Rows.Add("阀", "V", "C9", "");
             DataGridView dgv = new DataGridView { BindingContext = new BindingContext(), AllowUserToAddRows = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect };
             dgv.DataSource = dt.DefaultView;
             dgv.SelectAll();
             DataTable r = DgvToExcel.ReOpeDt(dgv.SelectedRows);
             Assert.Equal(2, r.Rows.Count);
             Assert.Equal(new object[] { "泵", "P", "A1～A3,B5", "6.5", 4, 11 }, r.Rows[0].ItemArray);
-            Assert.Equal(new object[] { "阀", "V", "C7", "0", 1, 2 }, r.Rows[1].ItemArray);
+            Assert.Equal(new object[] { "阀", "V", "C7～C10", "0", 4, 12 }, r.Rows[1].ItemArray);
         }
     }
 }
