@@ -217,7 +217,8 @@ namespace PELRADOR.Tools.CAD
                 if (dbText.HorizontalMode == TextHorizontalMode.TextMid ||
                     dbText.HorizontalMode == TextHorizontalMode.TextRight ||
                     dbText.HorizontalMode == TextHorizontalMode.TextFit ||
-                    dbText.HorizontalMode == TextHorizontalMode.TextCenter)
+                    dbText.HorizontalMode == TextHorizontalMode.TextCenter ||
+                    dbText.HorizontalMode == TextHorizontalMode.TextAlign)
                 {
                     dbText.AlignmentPoint = refAtt.AlignmentPoint;
                 }

@@ -87,6 +87,18 @@ namespace PELRADOR.Tests.ToolsCAD
             }
         }
 
+        // An attribute aligned between two points (h=align) gives a text aligned between the same two points.
+        [Fact]
+        public void AttTranTextKeepsAlignmentPoint()
+        {
+            Document doc = Open(Tag.Select(l => l.Replace("pos=100,102,0", "pos=100,102,0 align=110,102,0 h=align")).ToArray());
+            Input("90,90", "120,120");
+            new AttTranText().ToAttTranText();
+
+            string text = Of(Saved(doc), "TEXT").Single(l => Val(l, "text") == "7");
+            Assert.Equal(new[] { "align", "100,102,0", "110,102,0" }, new[] { Val(text, "h"), Val(text, "pos"), Val(text, "align") });
+        }
+
         // The window lists each attribute with its visibility; the ticks set on OK become the attributes' visibility.
         [Fact]
         public void HideShowAttFollowsTheGrid()
