@@ -340,13 +340,10 @@ namespace PELRADOR.Tools.CAD
                     foreach (AttributeReference ent in lstAttRef)
                     {
                         ent.TransformBy(mt);
-                        Point3d ptDefTo = new Point3d(0, 0, 0);
                         CAttDefRo attDefRo = dicAttDef[ent.OwnerId.ToString() + ent.Tag];
                         // The pivot is carried into the definition's frame: shift by the insertion
                         // point, then undo the block's rotation, before the definition is rotated.
                         Point3d ptRotate = ptTo.TransformBy(attDefRo.MtDef);
-                        Matrix3d mtRotateDef = Matrix3d.Rotation(jig.mAngle - jig.mAngle_old, Vector3d.ZAxis, ptDefTo);
-                        ptRotate = ptRotate.TransformBy(mtRotateDef);
                         Matrix3d mtRotateBlock = Matrix3d.Rotation(- attDefRo.RefEnt.Rotation, Vector3d.ZAxis, new Point3d());
                         ptRotate = ptRotate.TransformBy(mtRotateBlock);
                         // The definition is rotated by the full jig angle while the references use
