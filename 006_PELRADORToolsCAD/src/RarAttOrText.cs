@@ -155,14 +155,16 @@ namespace PELRADOR.Tools.CAD
                         lstPt.Add(new Point3d(pt.X, ptOther.Y, 0));
                         lstPt.Add(ptOther);
                         lstPt.Add(new Point3d(ptOther.X, pt.Y, 0));
-                        if (RarAttOrTextByIds(db, tr, bt, btr, ids, lstPt, new Point3d()))
+                        bool isJigOk = RarAttOrTextByIds(db, tr, bt, btr, ids, lstPt, new Point3d());
+                        // Unhighlighting happens only on the window path, while the entities are
+                        // still open. The single-pick path leaves its highlight to the screen
+                        // update at the end of the command.
+                        UnhighlightEnts();
+                        if (isJigOk)
                         {
                             tr.Commit();
                         }
                     }
-                    // Unhighlighting happens only on the window path. The single-pick path leaves
-                    // its highlight to the screen update at the end of the command.
-                    UnhighlightEnts();
                 }
             }
         }

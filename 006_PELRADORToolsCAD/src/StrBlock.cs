@@ -50,15 +50,16 @@ namespace PELRADOR.Tools.CAD
                                 doc.SendStringToExecute("ESC" + "\n", true, false, false);
                                 return;
                             }
-                            if (JigLstEntAndPl(tr))
-                            {
-                                tr.Commit();
-                                ed.Regen();
-                            }
+                            bool isJigOk = JigLstEntAndPl(tr);
                             // Highlights are cleared whether or not the jig was committed.
                             foreach (var item in lstEnt)
                             {
                                 item.Unhighlight();
+                            }
+                            if (isJigOk)
+                            {
+                                tr.Commit();
+                                ed.Regen();
                             }
                         }
                     }
@@ -267,7 +268,8 @@ namespace PELRADOR.Tools.CAD
             // This translation alone maps definition coordinates to world coordinates for the
             // inside tests. For example, a Position of (100,50) with an Origin of (0,0) gives
             // (100,50).
-            Vector3d vecToOrigin = refEnt.Position - btr.Origin;
+            Matrix3d mtRotScale = Matrix3d.Rotation(refEnt.Rotation, Vector3d.ZAxis, Point3d.Origin) * Matrix3d.Scaling(refEnt.ScaleFactors.X, Point3d.Origin);
+            Vector3d vecToOrigin = refEnt.Position - btr.Origin.TransformBy(mtRotScale);
             Matrix3d mt = Matrix3d.Displacement(vecToOrigin);
             List<string> lstAttStr = MoveAttRefAndGet(tr, refEnt, mtDist, lstPt, mt);
             foreach (ObjectId id in btr)
@@ -314,11 +316,11 @@ namespace PELRADOR.Tools.CAD
                 CADEntEdit.Rotate(ent, new Point3d(), -refEnt.Rotation);
                 CADEntEdit.Scale(ent, new Point3d(), 1 / refEnt.ScaleFactors.X);
             }
-            // Origin and Position move together, so Position minus Origin stays the same for the
-            // next call.
+            // Origin moves by the displacement expressed in definition coordinates, so the
+            // unstretched geometry keeps its place when Position moves.
             if (b)
             {
-                btr.Origin = btr.Origin.TransformBy(mtDist);
+                btr.Origin = btr.Origin + mtDist.Translation.TransformBy(mtRotScale.Inverse());
                 refEnt.Position = refEnt.Position.TransformBy(mtDist);
             }
             refEnt.RecordGraphicsModified(true);

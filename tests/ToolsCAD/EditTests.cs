@@ -32,6 +32,27 @@ namespace PELRADOR.Tests.ToolsCAD
             Assert.Equal("100,100,0", Val(Obj(dwg, "D0"), "pos"));
         }
 
+        // A block scaled 2, its insertion point in the window: the ends inside follow the drag, the rest stays put in
+        // the world. The drag of -10,0 is -5,0 in the definition, so the base and the left ends go there.
+        [Fact]
+        public void StrBlockStretchesScaledBlock()
+        {
+            Document doc = Open(
+                "BLOCK name=BOX base=0,0,0",
+                "  LINE handle=D1 start=0,0,0 end=20,0,0",
+                "  LINE handle=D2 start=0,10,0 end=20,10,0",
+                "ENDBLOCK",
+                "INSERT handle=D0 name=BOX pos=100,100,0 scale=2");
+            Input("95,95", "105,125", "100,100", "90,100");
+            new StrBlock().ToStretch();
+
+            string[] dwg = Saved(doc);
+            Assert.Equal("-5,0,0", Val(Of(dwg, "BLOCK").Single(), "base"));
+            Assert.Equal("90,100,0", Val(Obj(dwg, "D0"), "pos"));
+            Assert.Equal(new[] { "-5,0,0", "20,0,0" }, new[] { Val(Obj(dwg, "D1"), "start"), Val(Obj(dwg, "D1"), "end") });
+            Assert.Equal(new[] { "-5,10,0", "20,10,0" }, new[] { Val(Obj(dwg, "D2"), "start"), Val(Obj(dwg, "D2"), "end") });
+        }
+
         // The selection goes to the chosen file with the picked point as its origin.
         [Fact]
         public void CreateBlockWritesSelection()

@@ -58,7 +58,7 @@ namespace Autodesk.AutoCAD.Geometry
             if (Length == 0 || v.Length == 0) return false;
             return (GetNormal() - v.GetNormal()).Length < 1e-6;
         }
-        internal Vector3d TransformBy(Matrix3d m) => m.Apply(this);
+        public Vector3d TransformBy(Matrix3d m) => m.Apply(this);
         public static Vector3d operator -(Vector3d a, Vector3d b) => new Vector3d(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
         public static Vector3d operator +(Vector3d a, Vector3d b) => new Vector3d(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
         public static Vector3d operator -(Vector3d v) => new Vector3d(-v.X, -v.Y, -v.Z);
@@ -106,6 +106,19 @@ namespace Autodesk.AutoCAD.Geometry
                     r[i * 4 + j] = sum;
                 }
             return new Matrix3d(r);
+        }
+        public Vector3d Translation => new Vector3d(this[0, 3], this[1, 3], this[2, 3]);
+        // Inverse of an affine matrix: the 3x3 part inverted by cofactors, the translation carried back through it.
+        public Matrix3d Inverse()
+        {
+            double a = this[0, 0], b = this[0, 1], c = this[0, 2], d = this[1, 0], e = this[1, 1], f = this[1, 2], g = this[2, 0], h = this[2, 1], k = this[2, 2];
+            double det = a * (e * k - f * h) - b * (d * k - f * g) + c * (d * h - e * g);
+            var r = new Matrix3d(new double[] {
+                (e * k - f * h) / det, (c * h - b * k) / det, (b * f - c * e) / det, 0,
+                (f * g - d * k) / det, (a * k - c * g) / det, (c * d - a * f) / det, 0,
+                (d * h - e * g) / det, (b * g - a * h) / det, (a * e - b * d) / det, 0,
+                0, 0, 0, 1 });
+            return r * Displacement(-Translation);
         }
         internal double GetDeterminant2d() => this[0, 0] * this[1, 1] - this[0, 1] * this[1, 0];
         internal Point3d Apply(Point3d p) => new Point3d(
