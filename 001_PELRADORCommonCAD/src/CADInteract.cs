@@ -1004,57 +1004,57 @@ namespace PELRADOR.Common.CAD
             using (DocumentLock docLock = doc.LockDocument())
             {
 
-            ObjectId entId; Point3d pt; 
-            List<System.Type> lstType = new List<Type>();
-            lstType.Add(typeof(BlockReference));
-            lstType.Add(typeof(DBText));
-            lstType.Add(typeof(MText));
-            lstType.Add(typeof(AttributeReference));
-            // BlockReference is allowed so attribute text can be reached: picking an attribute in
-            // the editor normally returns its owning block reference, so the attribute type alone
-            // would not be enough.
-            if (SelectEntByType(doc.Editor, "\n请选择单行文字、多行文字或属性文字", lstType, out entId, out pt))
-            {
-                // Every return inside this using block leaves it without committing, which aborts
-                // the transaction; only reads are made, so nothing in the drawing changes.
-                using (Transaction trans = doc.TransactionManager.StartTransaction())
+                ObjectId entId; Point3d pt; 
+                List<System.Type> lstType = new List<Type>();
+                lstType.Add(typeof(BlockReference));
+                lstType.Add(typeof(DBText));
+                lstType.Add(typeof(MText));
+                lstType.Add(typeof(AttributeReference));
+                // BlockReference is allowed so attribute text can be reached: picking an attribute in
+                // the editor normally returns its owning block reference, so the attribute type alone
+                // would not be enough.
+                if (SelectEntByType(doc.Editor, "\n请选择单行文字、多行文字或属性文字", lstType, out entId, out pt))
                 {
-                    Entity ent = trans.GetObject(entId, OpenMode.ForRead) as Entity;
-                    if (ent is DBText) return (ent as DBText).TextString;
-                    else if (ent is MText) return (ent as MText).Contents;
-                    else if (ent is BlockReference)
+                    // Every return inside this using block leaves it without committing, which aborts
+                    // the transaction; only reads are made, so nothing in the drawing changes.
+                    using (Transaction trans = doc.TransactionManager.StartTransaction())
                     {
-                        BlockReference br = ent as BlockReference;
-                        Dictionary<string, AttributeReference> dicAttDef = CADAtt.GetAttDic(trans, br);
-
-                        foreach (string key in dicAttDef.Keys)
+                        Entity ent = trans.GetObject(entId, OpenMode.ForRead) as Entity;
+                        if (ent is DBText) return (ent as DBText).TextString;
+                        else if (ent is MText) return (ent as MText).Contents;
+                        else if (ent is BlockReference)
                         {
-                            // Empty attributes are skipped so that a blank value is never returned
-                            // for a click near it.
-                            if (!(dicAttDef[key] as DBText).TextString.Equals(string.Empty))
-                            {
-                                Point3d ptMin; Point3d ptMax;
-                                CADEntEdit.GetMinMaxPt(dicAttDef[key] as Entity, out ptMin, out ptMax);
-                                // The pick point is tested against the attribute's extents, so the
-                                // attribute the user clicked on is the one returned; when
-                                // attribute boxes overlap, the first matching key in dictionary
-                                // order wins.
-                                if (CADDwg.IsPtInPL(pt, ptMin, ptMax)) return (dicAttDef[key] as DBText).TextString;
+                            BlockReference br = ent as BlockReference;
+                            Dictionary<string, AttributeReference> dicAttDef = CADAtt.GetAttDic(trans, br);
 
+                            foreach (string key in dicAttDef.Keys)
+                            {
+                                // Empty attributes are skipped so that a blank value is never returned
+                                // for a click near it.
+                                if (!(dicAttDef[key] as DBText).TextString.Equals(string.Empty))
+                                {
+                                    Point3d ptMin; Point3d ptMax;
+                                    CADEntEdit.GetMinMaxPt(dicAttDef[key] as Entity, out ptMin, out ptMax);
+                                    // The pick point is tested against the attribute's extents, so the
+                                    // attribute the user clicked on is the one returned; when
+                                    // attribute boxes overlap, the first matching key in dictionary
+                                    // order wins.
+                                    if (CADDwg.IsPtInPL(pt, ptMin, ptMax)) return (dicAttDef[key] as DBText).TextString;
+
+                                }
                             }
                         }
                     }
-                }
 
-                // When a block reference was picked but no non-empty attribute's extents contain
-                // the pick point, the method prompts again by calling itself; each retry nests
-                // another call and another document lock.
-                return SelectText();
-            }
+                    // When a block reference was picked but no non-empty attribute's extents contain
+                    // the pick point, the method prompts again by calling itself; each retry nests
+                    // another call and another document lock.
+                    return SelectText();
+                }
             
-            // Null means the prompt was cancelled or failed; an empty string can still come back
-            // from an empty DBText or MText.
-            return null;
+                // Null means the prompt was cancelled or failed; an empty string can still come back
+                // from an empty DBText or MText.
+                return null;
             }
         }
         #endregion

@@ -112,32 +112,32 @@ namespace PELRADOR.Common.CAD
                    Database db = CADEntAdd.Getdb(menu, FileShare.ReadWrite, false);//打开CAD文件
                    try
                    {
-                   // The active document is locked while the working database is switched to the
-                   // side database, and the working database is restored before the lock is
-                   // released.
-                   using (DocumentLock dockLock = doc1.LockDocument())//锁定当前文档
-                   {
-                       HostApplicationServices.WorkingDatabase = db;//工作数据库为db
-                       try
+                       // The active document is locked while the working database is switched to the
+                       // side database, and the working database is restored before the lock is
+                       // released.
+                       using (DocumentLock dockLock = doc1.LockDocument())//锁定当前文档
                        {
-                       string sle = CADFonts.CheckFonts(db, fontSty);
-                       if (!sle.Equals(""))
-                       {
-                           res.Append(sle);
+                           HostApplicationServices.WorkingDatabase = db;//工作数据库为db
+                           try
+                           {
+                               string sle = CADFonts.CheckFonts(db, fontSty);
+                               if (!sle.Equals(""))
+                               {
+                                   res.Append(sle);
+                               }
+                           }
+                           finally
+                           {
+                               HostApplicationServices.WorkingDatabase = doc1.Database;
+                           }
                        }
-                       }
-                       finally
-                       {
-                       HostApplicationServices.WorkingDatabase = doc1.Database;
-                       }
-                   }
-                   // Every file is saved back over itself in the AC1021 format even when
-                   // CheckFonts reported nothing, so each file is rewritten.
-                   db.SaveAs(db.Filename, DwgVersion.AC1021);
+                       // Every file is saved back over itself in the AC1021 format even when
+                       // CheckFonts reported nothing, so each file is rewritten.
+                       db.SaveAs(db.Filename, DwgVersion.AC1021);
                    }
                    finally
                    {
-                   db?.Dispose();
+                       db?.Dispose();
                    }
 
                }
