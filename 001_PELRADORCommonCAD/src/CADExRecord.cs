@@ -118,23 +118,8 @@ namespace PELRADOR.Common.CAD
                             // The cast assumes the entry under this key is an Xrecord; any other
                             // object type throws.
                             Xrecord xRecord1 = (Xrecord)tr.GetObject(NoDictionary.GetAt(key), OpenMode.ForWrite);
-                            ResultBuffer resultBuffer = xRecord1.Data;
-
-                            if (resultBuffer != null)
-                            {
-                                // Each pass overwrites Data, so after the loop the Xrecord holds
-                                // only the last value, re-tagged with group code 1001; for values
-                                // A, B, C it ends as a single 1001 value C. The key is not
-                                // deleted.
-                                TypedValue[] values = resultBuffer.AsArray();
-                                for (int i = 0; i < values.Length; i++)
-                                {//循环赋值
-                                    TypedValue[] typedValue = { new TypedValue(1001, values[i].Value.ToString()) };
-                                    ResultBuffer resultBuffer1 = new ResultBuffer(typedValue);
-                                    xRecord1.Data = resultBuffer1;
-                                    NoDictionary.SetAt(key, xRecord1);
-                                }
-                            }
+                            // Erasing the Xrecord takes its key out of the dictionary.
+                            xRecord1.Erase();
                         }
                         // Commit sits inside the non-null check; when the object has no extension
                         // dictionary nothing is committed, and the method still returns true.
@@ -162,21 +147,8 @@ namespace PELRADOR.Common.CAD
                         string sKey = item.Key;//获取key
                         ObjectId ObjId = item.Value;//获取扩展字典中的Xrecord
                         Xrecord xRecord1 = (Xrecord)tr.GetObject(ObjId, OpenMode.ForWrite);
-                        ResultBuffer resultBuffer = xRecord1.Data;
-
-                        if (resultBuffer != null)
-                        {
-                            TypedValue[] values = resultBuffer.AsArray();
-                            for (int i = 0; i < values.Length; i++)
-                            {//循环赋值
-                                // As in RemoveAppName, each Xrecord ends holding only its last
-                                // value under group code 1001.
-                                TypedValue[] typedValue = { new TypedValue(1001, values[i].Value.ToString()) };
-                                ResultBuffer resultBuffer1 = new ResultBuffer(typedValue);
-                                xRecord1.Data = resultBuffer1;
-                                NoDictionary.SetAt(sKey, xRecord1);//替换
-                            }
-                        }
+                        // As in RemoveAppName, the Xrecord is erased with its key.
+                        xRecord1.Erase();
                     }
                     // Returns true even when the dictionary is empty; false means there is no
                     // extension dictionary at all.
@@ -319,29 +291,17 @@ namespace PELRADOR.Common.CAD
                 }
                 DBDictionary NoDic = (DBDictionary)trans.GetObject(ent.ExtensionDictionary, OpenMode.ForWrite, false);//打开扩展字段
 
-                // The clearing step collapses the old Xrecord to its last value under group code
-                // 1001 before a new value, if any, replaces it.
+                // The clearing step erases the old Xrecord with its key before a new value, if
+                // any, is written under it.
                 if (isDelOld)//判断是否删除原来的值
                 {
                     if (NoDic.Contains(sKey))
                     {
                         Xrecord xRecord1 = (Xrecord)trans.GetObject(NoDic.GetAt(sKey), OpenMode.ForWrite);
-                        ResultBuffer resultBuffer = xRecord1.Data;
-                        if (resultBuffer != null)
-                        {
-                            TypedValue[] values = resultBuffer.AsArray();
-                            for (int i = 0; i < values.Length; i++)
-                            {//循环赋值
-                                TypedValue[] typedValue = { new TypedValue(1001, values[i].Value.ToString()) };
-                                ResultBuffer resultBuffer1 = new ResultBuffer(typedValue);
-                                xRecord1.Data = resultBuffer1;
-                                NoDic.SetAt(sKey, xRecord1);
-                            }
-                        }
+                        xRecord1.Erase();
                     }
                 }
-                // Passing a null value only runs the clearing step, leaving the collapsed old
-                // Xrecord in place.
+                // Passing a null value only runs the clearing step, so the key is removed.
                 if (sValue != null)
                 {
                     var xRecord = new Xrecord();//初始化一个Xrecord
@@ -406,8 +366,8 @@ namespace PELRADOR.Common.CAD
                 foreach (DBDictionaryEntry item in NoDictionary)   //遍历
                 {
                     string sKey = item.Key;//获取key
-                    // The key check guards only the first value; an Xrecord with two or more
-                    // values makes the second Add throw on a duplicate key.
+                    // One value a key: an Xrecord with two or more values gives its first, as
+                    // the string reader does.
                     if (!ht.ContainsKey(sKey))
                     {
                         ObjectId ObjId = item.Value;
@@ -417,6 +377,7 @@ namespace PELRADOR.Common.CAD
                         {//数据赋值
                             TypedValue typedValue = xRecord.Data.AsArray()[i];
                             ht.Add(sKey, typedValue.Value.ToString());
+                            break;
                         }
                     }
 
@@ -453,6 +414,7 @@ namespace PELRADOR.Common.CAD
                         {//数据赋值
                             TypedValue typedValue = xRecord.Data.AsArray()[i];
                             ht.Add(sKey, typedValue.Value.ToString());
+                            break;
                         }
                     }
 
@@ -483,9 +445,9 @@ namespace PELRADOR.Common.CAD
                         for (int i = 0; i < xRecord.Data.AsArray().Length; ++i)
                         {//数据赋值
                             TypedValue typedValue = xRecord.Data.AsArray()[i];
-                            // Same single-value rule as the Hashtable readers: a multi-value
-                            // Xrecord throws on the second Add.
+                            // Same single-value rule as the Hashtable readers: the first value.
                             dic.Add(sKey, typedValue.Value.ToString());
+                            break;
                         }
                     }
 

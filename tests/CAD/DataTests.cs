@@ -43,7 +43,7 @@ namespace PELRADOR.Tests.CAD
             }
         }
 
-        // Xrecords in the extension dictionary, one value per list item, read back by key.
+        // Xrecords in the extension dictionary, one value per list item, read back by key and removed.
         [Fact]
         public void XrecordWriteAndRead()
         {
@@ -57,6 +57,10 @@ namespace PELRADOR.Tests.CAD
             Assert.Equal(new[] { "a", "b" }, values);
             Assert.False(CADExRecord.TryGetXrecord(db, id, "M", out values));
             Assert.Empty(values);
+
+            // Removing a key takes its Xrecord away.
+            CADExRecord.RemoveAppName(db, id, "K");
+            Assert.False(CADExRecord.TryGetXrecord(db, id, "K", out values));
         }
 
         // Attributes added to a block reference are read by tag and by prompt, and hidden by tag.

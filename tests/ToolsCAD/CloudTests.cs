@@ -69,6 +69,18 @@ namespace PELRADOR.Tests.ToolsCAD
                 dwg = Saved(doc);
                 Assert.Single(Of(dwg, "MTEXT"));
                 Assert.Equal(2, Of(dwg, "LWPOLYLINE").Length);
+
+                // A note kept as several values shows its first.
+                Open("LWPOLYLINE handle=C1 closed=1 vertices=0,0;10,0;10,10;0,10",
+                    "  XDATA app=CloudData 1000=\"\"",
+                    "  XRECORD key=CloudExData 1=\"N1\" 1=\"N2\"");
+                Input("C1", "*Cancel*");
+                Ui<frmWriteCloudData>(() => new DwgCloud().ToWriteCloud(), f =>
+                {
+                    shown = Ctl<TextBox>(f, "txtInfo").Text;
+                    Ctl<Button>(f, "btnOK").PerformClick();
+                });
+                Assert.Equal("N1", shown);
             }
             finally
             {

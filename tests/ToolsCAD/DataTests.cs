@@ -65,7 +65,7 @@ namespace PELRADOR.Tests.ToolsCAD
             Input("F2");
             new XDataOrEXData().ToClearXData(false);
             dwg = Saved(doc);
-            Assert.DoesNotContain(After(dwg, "F2"), l => l.Contains(" 1=\"v2\""));
+            Assert.DoesNotContain(After(dwg, "F2"), l => l.Contains("XRECORD"));
             Assert.Equal(ConfigInfo.ClearEXDataColor.ToString(), Val(Obj(dwg, "F2"), "color"));
         }
     }
