@@ -719,8 +719,9 @@ namespace PELRADOR.Common.CAD
             // application.
             if (!rat.Has(regAppName))
             {
-                // The table must be open for write, or opened by a transaction that can upgrade
-                // it, for Add to succeed.
+                // Callers may have opened the table for read: opening it for write in this
+                // transaction lets Add succeed either way.
+                rat = (RegAppTable)tr.GetObject(rat.ObjectId, OpenMode.ForWrite);
                 RegAppTableRecord ratr = new RegAppTableRecord();
                 ratr.Name = regAppName;
                 rat.Add(ratr);
@@ -742,7 +743,7 @@ namespace PELRADOR.Common.CAD
         {
             using (Transaction tr = db.TransactionManager.StartTransaction())
             {
-                DBObject dbObj = tr.GetObject(objId, OpenMode.ForWrite);
+                DBObject dbObj = tr.GetObject(objId, OpenMode.ForRead);
                 ResultBuffer rb = dbObj.XData;
                 if (rb != null)
                 {
@@ -761,8 +762,8 @@ namespace PELRADOR.Common.CAD
                             TypedValue[] newTvlist = new TypedValue[]{new TypedValue((int)DxfCode.ExtendedDataRegAppName,
                                                                                      tv[iTvArr].Value.ToString())};
                             ResultBuffer newRb = new ResultBuffer(newTvlist);
-                            // The object was already opened ForWrite above, so the upgrade and
-                            // downgrade leave it in the same state the transaction opened it in.
+                            // The object was opened ForRead above; it is opened for write only
+                            // while its XData is set.
                             dbObj.UpgradeOpen();
                             dbObj.XData = newRb;
                             dbObj.DowngradeOpen();

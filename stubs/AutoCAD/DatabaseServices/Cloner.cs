@@ -55,7 +55,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
                 if (!have.IsNull) return map[id.H] = have;
                 var c = (SymbolTableRecord)r.CloneFree();
                 if (c is BlockTableRecord cb) { cb.ents = new List<ObjectId>(); cb.layoutId = ObjectId.Null; }
-                var nid = map[id.H] = table.Add(c);
+                var nid = map[id.H] = table.AddRecord(c);
                 if (r is BlockTableRecord sb) foreach (var e in sb.Entities.ToList()) CloneInto(e, (BlockTableRecord)c);
                 return nid;
             }

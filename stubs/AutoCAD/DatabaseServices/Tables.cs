@@ -19,6 +19,12 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public ObjectId this[string key] { get { var id = Find(key); if (id.IsNull) throw new InvalidOperationException("eKeyNotFound: " + key); return id; } }
         public ObjectId Add(SymbolTableRecord value)
         {
+            // a table that a transaction opened for read takes no new record
+            if (!writeEnabled) throw new InvalidOperationException("eNotOpenForWrite");
+            return AddRecord(value);
+        }
+        internal ObjectId AddRecord(SymbolTableRecord value)
+        {
             if (db == null) throw new InvalidOperationException("eNoDatabase");
             if (string.IsNullOrEmpty(value.Name) || Has(value.Name)) throw new InvalidOperationException("eDuplicateRecordName: " + value.Name);
             Touch();
