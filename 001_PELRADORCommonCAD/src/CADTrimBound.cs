@@ -78,7 +78,7 @@ namespace PELRADOR.Common.CAD
                 {
                     Entity ent = tr.GetObject(entId, OpenMode.ForRead) as Entity;
                     // Every entity is tested, including the outline just added; an entity with
-                    // empty or unavailable extents throws from GeometricExtents.
+                    // empty or unavailable extents is passed over.
                     BindLstEnt(lstEntId, tr, lstPt, ent, curBound);
                 }
                 tr.Commit();
@@ -98,9 +98,13 @@ namespace PELRADOR.Common.CAD
             , List<Point3d> lstPt, Entity ent, Curve curBound)
         {
             // Only the two extents corners are tested, so an entity counts as fully inside when
-            // both corners of its bounding box fall inside the outline points.
-            bool isMinInPL = CADDwg.IsPtInPL(ent.GeometricExtents.MinPoint, lstPt);
-            bool isMaxInPL = CADDwg.IsPtInPL(ent.GeometricExtents.MaxPoint, lstPt);
+            // both corners of its bounding box fall inside the outline points. An entity without
+            // extents (an xline, an empty text) is neither.
+            Extents3d ext;
+            try { ext = ent.GeometricExtents; }
+            catch { return; }
+            bool isMinInPL = CADDwg.IsPtInPL(ext.MinPoint, lstPt);
+            bool isMaxInPL = CADDwg.IsPtInPL(ext.MaxPoint, lstPt);
             if (isMinInPL && isMaxInPL)//图元实体全部在边界中。
             {
                 lstEntId.Add(ent.ObjectId);

@@ -50,18 +50,30 @@ namespace PELRADOR.Tests.CAD
         }
 
         // A line crossing the boundary is cut at it and the inner piece is added to the drawing; a line inside is
-        // taken whole.
+        // taken whole; an entity without extents is passed over.
         [Fact]
         public void TrimByBoundary()
         {
             Database db = Cad.NewDoc().Database;
             ObjectId inside = Cad.Add(db, new Line(new Point3d(2, 2, 0), new Point3d(3, 3, 0)));
             ObjectId crossing = Cad.Add(db, new Line(new Point3d(-10, 5, 0), new Point3d(5, 5, 0)));
+            // A reference to an empty block has no extents: it is passed over.
+            ObjectId defId;
+            using (Transaction tr = db.TransactionManager.StartTransaction())
+            {
+                BlockTable bt = (BlockTable)tr.GetObject(db.BlockTableId, OpenMode.ForWrite);
+                BlockTableRecord def = new BlockTableRecord { Name = "E" };
+                defId = bt.Add(def);
+                tr.AddNewlyCreatedDBObject(def, true);
+                tr.Commit();
+            }
+            ObjectId empty = Cad.Add(db, new BlockReference(new Point3d(5, 5, 0), defId));
 
             List<ObjectId> ids = CADTrimBound.ToTrimBound(db, Square(10));
 
             Assert.Contains(inside, ids);
             Assert.DoesNotContain(crossing, ids);
+            Assert.DoesNotContain(empty, ids);
             using (Transaction tr = db.TransactionManager.StartTransaction())
             {
                 Assert.All(ids, id => Assert.False(id.IsNull));
