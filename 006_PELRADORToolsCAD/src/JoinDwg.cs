@@ -159,9 +159,20 @@ namespace PELRADOR.Tools.CAD
                                     if (!files[i].Replace(fileName1, string.Empty).Equals(files[i + 1].Replace(fileName2, string.Empty)))
                                     {
                                         // A new row returns to the starting X and drops by the
-                                        // tallest drawing seen so far plus a 30-unit gap. For
-                                        // example, with heights of 200 and 300 already placed, the
-                                        // next row starts 330 below the current one.
+                                        // tallest drawing seen so far, its own drawings included
+                                        // (each rises from its insertion point), plus a 30-unit
+                                        // gap. For example, with heights of 200 and 300 placed and
+                                        // 100 to come, the next row starts 330 below the current one.
+                                        for (int j = i + 1; j < files.Length
+                                            && files[j].Replace(Path.GetFileName(files[j]), string.Empty).Equals(files[i + 1].Replace(fileName2, string.Empty)); j++)
+                                        {
+                                            using (Database dbNext = CADEntAdd.Getdb(files[j], FileShare.Read, true))
+                                            {
+                                                if (dbNext == null) continue;
+                                                dbNext.UpdateExt(true);
+                                                if (dbNext.Extmax.Y - dbNext.Extmin.Y > maxYSpace) maxYSpace = dbNext.Extmax.Y - dbNext.Extmin.Y;
+                                            }
+                                        }
                                         ptOri = new Point3d(ptSave.X, ptOri.Y - maxYSpace - 30, 0);
                                     }
                                     else

@@ -48,6 +48,9 @@ namespace PELRADOR.Tests.ToolsCAD
             Write(Path.Combine(dir, "a.dwg"), "CIRCLE center=10,10,0 radius=10");
             Write(Path.Combine(dir, "sub", "b.dwg"), "LINE start=5,5,0 end=35,5,0");
             Write(Path.Combine(dir, "note.txt"), "x");
+            // A row below rises no higher than the row above it, however tall its drawings.
+            Directory.CreateDirectory(Path.Combine(dir, "sub", "deeper"));
+            Write(Path.Combine(dir, "sub", "deeper", "c.dwg"), "LWPOLYLINE closed=0 vertices=0,0;0,100");
 
             Document doc = Open();
             Input("D", "0,0");
@@ -55,6 +58,7 @@ namespace PELRADOR.Tests.ToolsCAD
             string[] dwg = Saved(doc);
             Assert.Equal("10,10,0", Val(Of(dwg, "CIRCLE").Single(), "center"));
             Assert.Equal(new[] { "0,-50,0", "30,-50,0" }, new[] { Val(Of(dwg, "LINE").Single(), "start"), Val(Of(dwg, "LINE").Single(), "end") });
+            Assert.Equal("0,-180,0;0,-80,0", Val(Of(dwg, "LWPOLYLINE").Single(), "vertices"));
 
             string dir2 = TempDir();
             doc = Open();
