@@ -490,6 +490,7 @@ namespace PELRADOR.Common.REP
                 {
 
                     ShowMgr.SException("该功能不允许新增记录！");
+                    return false;
                 }
 
             }

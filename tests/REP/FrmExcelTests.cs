@@ -58,11 +58,19 @@ namespace PELRADOR.Tests.REP
                         row.CreateCell(2).SetCellValue(9);
                         row.CreateCell(3).SetCellValue("Z");
                         Dialogs.Write(book, file);
+                        // Where adding records is not allowed, the new sheet row is refused and nothing is read.
+                        frm.AllowAddData = false;
+                        ((Button)frm.Controls.Find("btnImport", false)[0]).PerformClick();
+                    }
+                    else if (step == 2 && d.Messages.Contains("提示信息|该功能不允许新增记录！"))
+                    {
+                        step = 3;
+                        frm.AllowAddData = true;
                         ((Button)frm.Controls.Find("btnImport", false)[0]).PerformClick();
                     }
                 };
                 result = frm.ShowDialog();
-                Assert.Equal(new[] { "提示信息|导出数据完成。", "FrmException", "提示信息|导入数据完成。" }, d.Messages);
+                Assert.Equal(new[] { "提示信息|导出数据完成。", "FrmException", "提示信息|该功能不允许新增记录！", "提示信息|导入数据完成。" }, d.Messages);
             }
             Assert.Equal(DialogResult.OK, result);
             Assert.Equal(new object[] { "C1", "泵", 7 }, dt.Rows[0].ItemArray);
