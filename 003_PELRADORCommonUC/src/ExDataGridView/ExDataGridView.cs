@@ -246,8 +246,9 @@ namespace PELRADOR.Common.UC.ExDataGridView
                                 odpc.Add(new OleDbParameter("@" + dgv.Columns[i].HeaderText, System.Data.OleDb.OleDbType.VarChar));//加入表头所有列的参数
                             }
                             // pc counts visible columns only, so it stays aligned with the
-                            // parameters even when hidden columns are skipped.
-                            odpc[pc++].Value = datarow.Cells[i].Value;//为表头列设置参数
+                            // parameters even when hidden columns are skipped. An empty cell is
+                            // written as DBNull, as a parameter without a value fails the insert.
+                            odpc[pc++].Value = datarow.Cells[i].Value ?? DBNull.Value;//为表头列设置参数
                         }
                         if (first) first = false;
                         cmd.ExecuteNonQuery();
