@@ -159,13 +159,13 @@ namespace PELRADOR.Common.CAD
 
                 if (pPtRes.Status == PromptStatus.Keyword)
                 {
-                    // Undo leaves the loop without drawing: OpeKeywordU has already removed a
-                    // point and carried on drawing from the new end.
+                    // Undo returns without drawing: OpeKeywordU has already removed a point and
+                    // carried on drawing from the new end.
                     if (pPtRes.StringResult.Equals("U"))
                     {
                         bool pdU = OpeKeywordU(ptBase, ref pl);
                         if (!pdU) return false;
-                        break;
+                        return true;
                     }
 
                     if (pPtRes.StringResult.Equals("S"))
