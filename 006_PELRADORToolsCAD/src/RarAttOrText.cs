@@ -40,6 +40,11 @@ namespace PELRADOR.Tools.CAD
         /// can find the definition that matches each attribute it rescales.
         /// </summary>
         private Dictionary<string, CAttDef> dicAttDef;
+        /// <summary>
+        /// The definitions already scaled in the current jig frame, so references of the same block
+        /// scale their shared definition once.
+        /// </summary>
+        private HashSet<ObjectId> scaledAttDefs = new HashSet<ObjectId>();
         private List<BlockReference> lstRefEnt;
         Document doc = null;
         Database db = null;
@@ -309,6 +314,7 @@ namespace PELRADOR.Tools.CAD
         {
             // An exception from one entity is reported and the loop moves on, so one bad item does
             // not stop the preview for the rest.
+            scaledAttDefs.Clear();
             foreach (Entity ent in lstEnt)
             {
                 try
@@ -401,6 +407,7 @@ namespace PELRADOR.Tools.CAD
             draw.Geometry.Draw(attRef);
             //attDef同步
             AttributeDefinition attDef = dicAttDef[attRef.OwnerId.ToString() + attRef.Tag].AttDef;
+            if (!scaledAttDefs.Add(attDef.ObjectId)) return;
             // When the version string contains "17.0", the multiline attribute branch is skipped
             // and only WidthFactor is scaled.
             if (!AcApp.Version.ToString().Contains("17.0"))
@@ -421,8 +428,9 @@ namespace PELRADOR.Tools.CAD
             {
                 attDef.WidthFactor = attDef.WidthFactor * dis_new;
             }
-            // The shared definition inside the block table record is changed as well, so every
-            // reference to that block is affected once the transaction commits.
+            // The shared definition inside the block table record is changed as well, once a frame
+            // however many of its references are selected, so every reference to that block is
+            // affected once the transaction commits.
             attDef.RecordGraphicsModified(true);
             draw.Geometry.Draw(attDef);
         }

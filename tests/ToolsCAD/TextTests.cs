@@ -12,16 +12,25 @@ namespace PELRADOR.Tests.ToolsCAD
     public class TextTests
     {
         // A picked text is widened by the drag over its width; the C window takes paragraph text too, which keeps its
-        // height and carries one width code however often it is narrowed, its factor the frame's narrowing.
+        // height and carries one width code however often it is narrowed, its factor the frame's narrowing. Two
+        // references of one block in a window scale their shared attribute definition once, as each attribute.
         [Fact]
         public void RarAttOrTextScalesWidth()
         {
             Document doc = Open(
+                "BLOCK name=W base=0,0,0",
+                "  ATTDEF tag=NO prompt=\"No\" pos=0,0,0 height=2 width=1 text=\"\"",
+                "ENDBLOCK",
+                "INSERT handle=D1 name=W pos=0,50,0",
+                "  ATTRIB handle=D2 tag=NO pos=0,50,0 height=2 width=1 text=\"7\"",
+                "INSERT handle=D3 name=W pos=10,50,0",
+                "  ATTRIB handle=D4 tag=NO pos=10,50,0 height=2 width=1 text=\"7\"",
                 "TEXT handle=B1 pos=0,0,0 height=2 width=1 text=\"ABCD\"",
                 "MTEXT handle=B2 pos=0,20,0 height=2 width=10 text=\"WXYZ\"");
             Input("B1", "0,0", "4,0",
                 "C", "-1,15", "50,30", "0,20", "-1,20",
-                "C", "-1,15", "50,30", "0,20", "-1,20");
+                "C", "-1,15", "50,30", "0,20", "-1,20",
+                "C", "-1,45", "30,60", "0,50", "1,50");
             new RarAttOrText().OpeRarAttOrText();
 
             string[] dwg = Saved(doc);
@@ -34,6 +43,9 @@ namespace PELRADOR.Tests.ToolsCAD
             Assert.EndsWith(";WXYZ", contents);
             Assert.Single(contents.Split(';'), s => s.Contains("\\W"));
             Assert.Equal(Num(mtext, "width") / 10, double.Parse(contents.Substring(2, contents.IndexOf(';') - 2)), 9);
+            double att = Num(Obj(dwg, "D2"), "width");
+            Assert.True(att > 1);
+            Assert.Equal(new[] { att, att }, new[] { Num(Obj(dwg, "D4"), "width"), Num(Of(dwg, "ATTDEF").Single(), "width") });
         }
 
         // Every text in model space takes the chosen style, whose height, width factor and fonts come from the
