@@ -155,16 +155,16 @@ namespace PELRADOR.Common.CAD
         public static bool OpeEntsToOtherDwg(Database db, List<ObjectId> lstEntId,string tempFilePathName
             , string filePathName)
         {
-            // Any exception is shown to the user and reported as false; the working database may
-            // then still point at the new file.
+            // Any exception is shown to the user and reported as false, with the working database
+            // pointed back at db.
             try
             {
                 // Overwrites filePathName with the template each time, so the output always starts
                 // from the template contents.
                 System.IO.File.Copy(tempFilePathName, filePathName, true);//重新生成dwg，再打开
                 Database writeTmpDb = CADEntAdd.Getdb(filePathName, System.IO.FileShare.Read, true);
-                // WorkingDatabase is switched while the side database is written and restored only
-                // on the success path.
+                // WorkingDatabase is switched while the side database is written, and restored
+                // after it or in the catch.
                 Autodesk.AutoCAD.DatabaseServices.HostApplicationServices.WorkingDatabase = writeTmpDb;
 
                 ObjectIdCollection objIds = new ObjectIdCollection();
@@ -193,6 +193,7 @@ namespace PELRADOR.Common.CAD
             }
             catch (System.Exception ex)
             {
+                Autodesk.AutoCAD.DatabaseServices.HostApplicationServices.WorkingDatabase = db;
                 MessageBox.Show(ex.Message);
                 return false;
             }

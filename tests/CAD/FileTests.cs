@@ -104,6 +104,39 @@ namespace PELRADOR.Tests.CAD
                 Assert.Contains("added@0,0", Texts(CADEntAdd.Getdb(file, FileShare.Read, true)));
         }
 
+        // Entities are written to a new drawing made from a template; where that fails (a template that is not a
+        // drawing), the error is shown and false returned. Either way the working database is the source again.
+        [Fact]
+        public void EntitiesToOtherDrawing()
+        {
+            string dir = Cad.TempDir();
+            string template = SaveDrawing(Path.Combine(dir, "t.dwg"), "t");
+            Database db = Cad.NewDoc().Database;
+            ObjectId id = Cad.Add(db, new DBText { Position = new Point3d(5, 6, 0), TextString = "x", Height = 1 });
+            string path = Path.Combine(dir, "out.dwg");
+
+            Assert.True(CADTrimBound.OpeEntsToOtherDwg(db, new List<ObjectId> { id }, template, path));
+            Assert.Same(db, HostApplicationServices.WorkingDatabase);
+            Assert.Equal(new[] { "t@1,2", "x@5,6" }, Texts(CADEntAdd.Getdb(path, FileShare.Read, true)).OrderBy(t => t));
+
+            File.WriteAllText(template, "not a drawing");
+            EventHandler idle = (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                    if (f.Visible) f.Close();
+            };
+            Application.Idle += idle;
+            try
+            {
+                Assert.False(CADTrimBound.OpeEntsToOtherDwg(db, new List<ObjectId> { id }, template, path));
+            }
+            finally
+            {
+                Application.Idle -= idle;
+            }
+            Assert.Same(db, HostApplicationServices.WorkingDatabase);
+        }
+
         // A new file in a folder that does not exist yet: the folder is made from the path and the template copied.
         [Fact]
         public void NewFileMakesItsFolder()
