@@ -1,6 +1,7 @@
 using System.Data;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using PELRADOR.Common.DAL;
 using PELRADOR.Common.UC.DataGridViewBrowse;
@@ -54,13 +55,16 @@ namespace PELRADOR.Tests.UC
         }
 
         // Quick filter on an empty filter, advanced find (frmFindData) on an empty filter and its undo, and
-        // find-next (frmFind). An empty RowFilter must not get a leading " and ".
+        // find-next (frmFind). An empty RowFilter must not get a leading " and ". A quick filter in a second
+        // control leaves the first one's clause to it.
         [Fact]
         public void QuickFilterAdvancedFindAndFind()
         {
-            Form host;
+            Form host, host2;
             DataGridViewBrowse b = Browse(Parts(), out host);
+            DataGridViewBrowse b2 = Browse(Parts(), out host2);
             using (host)
+            using (host2)
             {
                 DataView dv = b.dvAllData;
                 Ui ui = new Ui();
@@ -86,6 +90,13 @@ namespace PELRADOR.Tests.UC
                 ((ToolStripComboBox)Ui.Field(b, "tsComColName")).Text = "名称";
                 ((ToolStripTextBox)Ui.Field(b, "tsTxtValue")).Text = "螺";
                 Assert.Equal(2, dv.Count);
+                ((ToolStripComboBox)Ui.Field(b2, "tsComColName")).Text = "名称";
+                ((ToolStripTextBox)Ui.Field(b2, "tsTxtValue")).Text = "母";
+                ((ToolStripComboBox)Ui.Field(b, "tsComColName")).Text = "类型";
+                ((ToolStripTextBox)Ui.Field(b, "tsTxtValue")).Text = "B";
+                Assert.Single(dv);
+                Assert.Single(b2.dvAllData);
+                ((ToolStripComboBox)Ui.Field(b, "tsComColName")).Text = "名称";
                 ((ToolStripTextBox)Ui.Field(b, "tsTxtValue")).Text = "垫";
                 Assert.Single(dv);
                 ((ToolStripTextBox)Ui.Field(b, "tsTxtValue")).Text = "";
@@ -106,7 +117,7 @@ namespace PELRADOR.Tests.UC
             }
         }
 
-        // frmSort sorts the view by the chosen header; frmShowHideCol hides the unticked column.
+        // frmSort sorts the view by the chosen header, where two columns share one; frmShowHideCol hides the unticked column.
         [Fact]
         public void SortAndShowHideColumns()
         {
@@ -115,6 +126,8 @@ namespace PELRADOR.Tests.UC
             using (host)
             {
                 DataGridView dg = Grid(b);
+                // Two columns under one header.
+                dg.Columns["FAmount"].HeaderText = "单价";
                 new Ui().Run(() => Ui.Click(b, "tsbSort"), f =>
                 {
                     Ui.Find<DataGridView>(f, "dgSort").Rows.Add("数量", "降序");
@@ -134,7 +147,7 @@ namespace PELRADOR.Tests.UC
             }
         }
 
-        // Numbered sequence and same value on selected cells, then undo and redo. Each control keeps its own
+        // Numbered sequence (from 1 on an empty text) and same value on selected cells, then undo and redo. Each control keeps its own
         // undo list: an edit in a second grid must not take the place of the first grid's step.
         [Fact]
         public void SetValuesUndoRedoPerControl()
@@ -162,10 +175,16 @@ namespace PELRADOR.Tests.UC
                 Assert.Equal("Z", dg2["FType", 0].Value);
                 Ui.Click(b, "tsbRedo");
                 Assert.Equal("N10", dg["FName", 1].Value);
+
+                // An empty text numbers from 1.
+                Select(dg, "FName", 0, 1);
+                ((ToolStripTextBox)Ui.Field(b, "tsbTxt")).Text = "";
+                Ui.Click(b, "tsbSetValueA");
+                Assert.Equal(new object[] { "1", "2" }, new[] { dg["FName", 0].Value, dg["FName", 1].Value });
             }
         }
 
-        // frmTxtRep replaces inside positions 3..4 only.
+        // frmTxtRep replaces inside positions 3..4 only, then the last two characters.
         [Fact]
         public void PositionalReplace()
         {
@@ -187,6 +206,42 @@ namespace PELRADOR.Tests.UC
                 Assert.Equal("A-771", dg["FCode", 0].Value);
                 Assert.Equal("A-002", dg["FCode", 1].Value);
                 Assert.Equal("B-771", dg["FCode", 2].Value);
+
+                // Both positions counted from the end: the last two characters.
+                Select(dg, "FCode", 1);
+                new Ui().Run(() => Ui.Click(b, "tsbRepTxt"), f =>
+                {
+                    Ui.Find<NumericUpDown>(f, "numStart").Value = 2;
+                    Ui.Find<CheckBox>(f, "chkEndStart").Checked = true;
+                    Ui.Find<NumericUpDown>(f, "numEnd").Value = 1;
+                    Ui.Find<CheckBox>(f, "chkEndEnd").Checked = true;
+                    Ui.Find<TextBox>(f, "txtAfter").Text = "XY";
+                    Ui.Find<Button>(f, "btnOK").PerformClick();
+                });
+                Assert.Equal("A-0XY", dg["FCode", 1].Value);
+            }
+        }
+
+        // A node of the group tree shows the rows with its value; the empty value of a numeric column, its nulls.
+        [Fact]
+        public void GroupTreeFiltersRows()
+        {
+            Form host;
+            DataTable dt = Parts();
+            dt.Rows.Add("C-001", "挡圈", "C", null, 1.0, 0.0);
+            DataGridViewBrowse b = Browse(dt, out host);
+            using (host)
+            {
+                b.SetData(dt.DefaultView, "FQty", false);
+                TreeView tv = (TreeView)Ui.Field(b, "tvType");
+                TreeNodeCollection nodes = tv.Nodes[0].Nodes;
+                Assert.Equal(new[] { "", "2", "4", "10" }, new[] { nodes[0].Text, nodes[1].Text, nodes[2].Text, nodes[3].Text });
+                Ui ui = new Ui();
+                ui.Run(() => tv.SelectedNode = nodes[2]);
+                Assert.Equal("A-002", Assert.Single(b.dvAllData.Cast<DataRowView>())["FCode"]);
+                ui.Run(() => tv.SelectedNode = nodes[0]);
+                Assert.Empty(ui.Messages);
+                Assert.Equal("C-001", Assert.Single(b.dvAllData.Cast<DataRowView>())["FCode"]);
             }
         }
 

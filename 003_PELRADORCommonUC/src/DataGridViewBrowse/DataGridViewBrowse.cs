@@ -38,10 +38,10 @@ namespace PELRADOR.Common.UC.DataGridViewBrowse
         private static int iCount = 0;
         /// <summary>
         /// filterFu holds the last quick-filter clause appended to RowFilter, so the next keystroke
-        /// can remove it by text before appending the new one. It is static and therefore shared
-        /// across instances.
+        /// can remove it by text before appending the new one. Like lstUnReDos, it belongs to each
+        /// instance.
         /// </summary>
-        private static string filterFu = string.Empty;
+        private string filterFu = string.Empty;
 
         public DataGridViewBrowse()
         {
@@ -393,7 +393,7 @@ namespace PELRADOR.Common.UC.DataGridViewBrowse
             // Example: "A09" gives prefix "A" and number 9, so the cells get A09, A10, A11, with
             // zero padding kept to the suffix width. Text with no trailing number, such as "abc",
             // takes the else branch and gives abc1, abc2.
-            string prefix = txt.Substring(0, txt.Length - endNumber.Length);
+            string prefix = txt.Substring(0, Math.Max(0, txt.Length - endNumber.Length));
             int number = Convert.ToInt32(endNumber);
 
             List<DataGridViewCell> cells = new List<DataGridViewCell>();
@@ -964,7 +964,7 @@ namespace PELRADOR.Common.UC.DataGridViewBrowse
             Dictionary<string, string> dicCols = new Dictionary<string, string>();
             foreach (DataGridViewColumn col in dg.Columns)
             {
-                if (col.Visible)
+                if (col.Visible && !dicCols.ContainsKey(col.HeaderText))
                 {
                     dicCols.Add(col.HeaderText, col.Name);
                 }
@@ -1007,10 +1007,11 @@ namespace PELRADOR.Common.UC.DataGridViewBrowse
                 while (node.Parent != null)
                 {
                     string text = OpeSLineForTree(node.Text, node.Parent.Name.ToString(), false);
-                    // An empty group value matches both '' and null.
+                    // An empty group value matches both '' and null; the column is compared as
+                    // text, so a numeric column takes '' too.
                     if (string.IsNullOrEmpty(text))
                     {
-                        filter.AppendFormat(" and ([{0}] = '' or [{0}] is null)", node.Parent.Name);
+                        filter.AppendFormat(" and (Convert([{0}], 'System.String') = '' or [{0}] is null)", node.Parent.Name);
                     }
                     else
                     {
@@ -1021,8 +1022,9 @@ namespace PELRADOR.Common.UC.DataGridViewBrowse
                 dvAllData.RowFilter = filter.ToString();
                 SetDgRowColorAndHideUpdateBefore(dg);
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show("不能正确查询！" + ex.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
         }
 
@@ -1300,7 +1302,7 @@ namespace PELRADOR.Common.UC.DataGridViewBrowse
                 // Positions are 1-based and inclusive. For example, "ABCDEF" with start 2 and end
                 // 4 gives head "A", middle "BCD", tail "EF". The isEnd flags count from the end of
                 // the string instead.
-                int start = frm.isEndStart ? value.Length - frm.iStart : frm.iStart;
+                int start = frm.isEndStart ? value.Length - frm.iStart + 1 : frm.iStart;
                 int end = frm.isEndEnd ? value.Length - frm.iEnd + 1 : frm.iEnd;
                 string head = value.Substring(0, start - 1);
                 string tail = value.Substring(end, value.Length - end);
