@@ -1,7 +1,9 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.OleDb;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Excel;
@@ -484,38 +486,37 @@ namespace PELRADOR.Common.REP
                 Excel.Range range = worksheet.get_Range("A1", System.Type.Missing);
                 // The range is grown to one header row plus all grid rows; the width counts only
                 // visible columns, matching the exported column count.
-                range = range.get_Resize(dg.RowCount + 1, dg.Columns.GetColumnCount(DataGridViewElementStates.Visible));
+                range = range.get_Resize(dg.RowCount + 1, dg.Columns.Cast<DataGridViewColumn>().Count(c => c.Visible));
                 range.HorizontalAlignment = Excel.XlVAlign.xlVAlignCenter;
                 range.Font.Size = 10;
                 // "@" is the text number format, so the values are stored as typed text and Excel
                 // does not reformat them.
                 range.NumberFormatLocal = "@";//数字格式 
-                //删除datagridview隐藏的列
+                //跳过datagridview隐藏的列
+                List<DataGridViewColumn> cols = new List<DataGridViewColumn>();
                 for (int i = 0; i < dg.ColumnCount; i++)
                 {
                     DataGridViewColumn dc = dg.Columns[i];
-                    if (dc.Visible == false)
+                    if (dc.Visible == true)
                     {
-                        // Removes hidden columns from the grid itself, so the caller's grid is
-                        // changed for good; i is decremented so the column that shifts into this
-                        // slot is not skipped.
-                        dg.Columns.Remove(dc);
-                        i--;
+                        // Only visible columns are exported; the caller's grid keeps its hidden
+                        // columns.
+                        cols.Add(dc);
                     }
                 }
                 //取得表头和数据
-                Object[,] os = new object[dg.RowCount + 1, dg.ColumnCount];
+                Object[,] os = new object[dg.RowCount + 1, cols.Count];
                 for (int i = 0; i < dg.RowCount + 1; i++)
                 {
-                    for (int j = 0; j < dg.ColumnCount; j++)
+                    for (int j = 0; j < cols.Count; j++)
                     {
                         if (i == 0)
                         {
-                            os[i, j] = dg.Columns[j].HeaderText;
+                            os[i, j] = cols[j].HeaderText;
                         }
                         else
                         {
-                            os[i, j] = dg[j, i - 1].Value;
+                            os[i, j] = dg[cols[j].Index, i - 1].Value;
                         }
                     }
                 }

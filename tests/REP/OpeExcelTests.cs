@@ -67,6 +67,30 @@ namespace PELRADOR.Tests.REP
             Assert.Equal(new byte[] { 255, 0, 0 }, ((HSSFWorkbook)book).GetCustomPalette().GetColor(red.FillForegroundColor).RGB);
         }
 
+        // OledbExcel.toOutExcel: the visible columns go to the .xls chosen in the save dialog; the grid keeps its
+        // hidden column.
+        [Fact]
+        public void VisibleColumnsWrittenByOledbExcel()
+        {
+            DataTable dt = new DataTable();
+            dt.Columns.Add("Code", typeof(string));
+            dt.Columns.Add("Note", typeof(string));
+            dt.Columns.Add("Qty", typeof(int));
+            dt.Rows.Add("007", "a", 5);
+            DataGridView dgv = Grid(dt);
+            dgv.Columns["Note"].Visible = false;
+            string file = Path.Combine(Dialogs.Folder(), "out.xls");
+            using (Dialogs d = new Dialogs())
+            {
+                d.Files.Enqueue(file);
+                Assert.True(new OledbExcel().toOutExcel(dgv, "out"));
+                Assert.Empty(d.Messages);
+            }
+            Assert.Equal(3, dgv.Columns.Count);
+            ISheet sheet = Dialogs.Read(file).GetSheetAt(0);
+            Assert.Equal(new[] { "Code", "Qty", "007", "5" }, new[] { Dialogs.Text(sheet, 0, 0), Dialogs.Text(sheet, 0, 1), Dialogs.Text(sheet, 1, 0), Dialogs.Text(sheet, 1, 1) });
+        }
+
         // GetDtExcel: the .xls picked in the open dialog becomes a table of text, headers from its first row.
         [Fact]
         public void XlsReadIntoDataTable()
