@@ -537,8 +537,8 @@ namespace PELRADOR.Common.REP
 
         private void OpenExcelFile()
         {
-            // Only .xls paths are opened, so a file saved as .xlsx is written but not opened here.
-            if (filePath == string.Empty || !filePath.EndsWith(".xls"))
+            // .xls and .xlsx paths, the two formats the save dialog offers, are opened.
+            if (filePath == string.Empty || !(filePath.EndsWith(".xls") || filePath.EndsWith(".xlsx")))
             {
                 ShowMgr.SException("您要打开的文件不是Excel文件，无法继续！");
                 return;

@@ -84,5 +84,37 @@ namespace PELRADOR.Tests.REP
             Assert.Equal(new byte[] { 0, 0, 255 }, written.GetCustomPalette().GetColor(sheet.GetRow(2).GetCell(1).CellStyle.FillForegroundColor).RGB);
             host.Dispose();
         }
+
+        // A workbook saved under the newer format's name the save dialog offers is handed on to be opened (nothing
+        // opens it here, which the exception window tells), as an .xls is.
+        [Fact]
+        public void ExportToXlsxOpened()
+        {
+            DataTable dt = new DataTable();
+            dt.Columns.Add("Code", typeof(string));
+            dt.Rows.Add("C1");
+            DataGridView dgv = new DataGridView { AllowUserToAddRows = false };
+            Form host = new Form();
+            host.Controls.Add(dgv);
+            host.CreateControl();
+            dgv.DataSource = dt;
+            string file = Path.Combine(Dialogs.Folder(), "new.xlsx");
+
+            frmExcel frm = new frmExcel(dgv, "设备") { ExportDataOnly = true };
+            using (Dialogs d = new Dialogs())
+            {
+                d.Files.Enqueue(file);
+                d.Step = () =>
+                {
+                    Button ok = (Button)frm.Controls.Find("btnOK", false)[0];
+                    if (frm.Visible && ok.Enabled) ok.PerformClick();
+                    else if (d.Messages.Count == 2) frm.Close();
+                };
+                frm.ShowDialog();
+                Assert.Equal(new[] { "提示信息|导出数据完成。", "FrmException" }, d.Messages);
+            }
+            Assert.Equal("C1", Dialogs.Text(Dialogs.Read(file).GetSheet("设备"), 1, 1));
+            host.Dispose();
+        }
     }
 }
