@@ -34,8 +34,8 @@ namespace PELRADOR.Common.CAD.Other
 
         #region 罗马数字转换为数字
         /// <summary>
-        /// Values are only summed and never subtracted, so "IV" gives 6, not 4; unknown characters
-        /// add 0.
+        /// Read from the right, a value smaller than the one after it is subtracted, so "IV" gives
+        /// 4 and "VI" 6; unknown characters add 0.
         /// </summary>
         public int ConvertData(string roman)
         {
@@ -50,12 +50,15 @@ namespace PELRADOR.Common.CAD.Other
             roman = roman.Replace("_M", "N");
             int r = 0;              //对赋值进行初始化
             int n = 0;            //对罗马数字长度初始化
+            int last = 0;         //右边一位的值
             int i = roman.Length - 1; //接收罗马数字长度
             char[] Roman2 = roman.ToCharArray(); //将字符串转换为字符数组
             while (i >= 0)         //判断i值是否大于等于0
             {
                 n = i;    //将i值赋给n
-                r += Convert2(Roman2[n]); //取得罗马数字，同时为r赋值
+                int v = Convert2(Roman2[n]); //取得罗马数字
+                r += v < last ? -v : v;   //比右边一位小则减，否则加
+                last = v;
                 i--;   //i自减
             }
             return r;   //返回值
